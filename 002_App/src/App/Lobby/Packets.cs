@@ -1,0 +1,247 @@
+using System;
+using UnityEngine;
+
+namespace App.Lobby
+{
+    internal struct Profile
+    {
+        public string Name;
+
+        public string Tag;
+
+        public string Title;
+
+        public Vector3 Origin;
+
+        public float Angle;
+
+        public Vector3 Scale;
+
+        public Color Tint;
+
+        public Color Shadow;
+
+        public bool IsVisible;
+
+        public int Layer;
+
+        public int Order;
+
+        public float Opacity;
+
+        public float Speed;
+
+        public float Weight;
+
+        public float Height;
+
+        public float Width;
+
+        public float Depth;
+
+        public bool IsEnabled;
+
+        public float Mass;
+
+        public float Friction;
+
+        public float Bounce;
+
+        public float Drag;
+
+        public bool IsSolid;
+
+        public float Lifetime;
+
+        public int Frames;
+
+        public int Hits;
+    }
+
+    internal struct Loadout
+    {
+        public bool IsActive;
+
+        public bool IsLocked;
+
+        public Unit Primary;
+
+        public Unit Secondary;
+    }
+
+    internal struct Unit
+    {
+        public Vector3 Position;
+
+        public float Radius;
+
+        public Vector3 Velocity;
+
+        public bool IsGrounded;
+
+        public Look Appearance;
+
+        /// <summary>
+        /// Arrays default to null in a new Unit. Copying the struct copies only the array
+        /// reference, so both copies share the same elements.
+        /// </summary>
+        public Ability[] Abilities;
+
+        public Ability[] Passives;
+    }
+
+    internal struct Look
+    {
+        public Color Primary;
+
+        public Color Secondary;
+
+        public string Caption;
+
+        public bool IsHighlighted;
+
+        public Color Accent;
+
+        public bool IsDefault;
+
+        public int Variant;
+
+        public int Index;
+
+        /// <summary>
+        /// These arrays are null in a default Look and are shared, not duplicated, when the struct
+        /// is copied.
+        /// </summary>
+        public SpriteSnapshot[] Modifiers;
+
+        public Item[] Items;
+
+        public Profile[] Profiles;
+    }
+
+    internal struct Item
+    {
+        public string Name;
+
+        public Vector3 Offset;
+
+        public float Weight;
+
+        public Vector3 Dimensions;
+
+        public Color Tint;
+
+        public Color Glow;
+
+        public float Durability;
+
+        public float Price;
+
+        public int Count;
+
+        public int Quantity;
+    }
+
+    internal struct Ability
+    {
+        public uint Id;
+
+        public Vector3 Origin;
+
+        public float Range;
+
+        public Vector3 Direction;
+
+        public Color Tint;
+
+        public Color Glow;
+    }
+
+    internal struct Record
+    {
+        public Category Kind;
+
+        public string Title;
+
+        public string Summary;
+
+        public Vector3 Anchor;
+
+        public bool IsVisible;
+    }
+
+    /// <summary>
+    /// Members take implicit values 0 to 6. Reordering or inserting members renumbers every later
+    /// code, so peers on different builds would read different categories.
+    /// </summary>
+    internal enum Category : byte
+    {
+        Alpha,
+        Beta,
+        Gamma,
+        Delta,
+        Epsilon,
+        Zeta,
+        Eta
+    }
+
+    /// <summary>
+    /// This enum is int-backed, unlike the byte-backed ones. Its values run 0 to 3 in clockwise
+    /// order, so a quarter turn clockwise is (value + 1) % 4.
+    /// </summary>
+    internal enum Facing
+    {
+        Up,
+        Right,
+        Down,
+        Left
+    }
+
+    internal enum Phase : byte
+    {
+        Begin,
+        Middle,
+        End
+    }
+
+    internal enum Grade : byte
+    {
+        Low,
+        Mid,
+        High
+    }
+
+    /// <summary>
+    /// Int-backed, with values 0 for Small up to 5 for Colossal.
+    /// </summary>
+    internal enum Size
+    {
+        Small,
+        Medium,
+        Large,
+        Huge,
+        Giant,
+        Colossal
+    }
+
+    /// <summary>
+    /// Helmet starts at 1, so 0 matches no slot; a default Equipment field reads as 0 and fails
+    /// Enum.IsDefined.
+    /// </summary>
+    internal enum Equipment : byte
+    {
+        Helmet = 1,
+        Armor,
+        Boots,
+        Gloves,
+        Ring,
+        Amulet,
+        Belt,
+        Cape,
+        Shield,
+        Weapon,
+        Charm,
+        Relic,
+        Trinket
+    }
+}

@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace App.Lobby
+{
+    /// <summary>
+    /// Finds loaded sprites by name, texture, rect and pivot. A miss rescans all loaded sprites at
+    /// most once every 0.5 seconds of unscaled time.
+    /// </summary>
+    internal static class SpriteCache
+    {
+        private static readonly Dictionary<string, Sprite> sprites;
+
+        private static float lastRefresh;
+
+        public static Sprite GetSprite(string name, string textureName, Rect rect, Vector2 pivot)
+        {
+            string key = BuildKey(name, textureName, rect, pivot);
+            Sprite sprite;
+            if (sprites.TryGetValue(key, out sprite) && sprite != null)
+            {
+                return sprite;
+            }
+            // Misses inside the 0.5 s window return null without a scan, because
+            // FindObjectsOfTypeAll is slow.
+            if (Time.unscaledTime - lastRefresh > 0.5f)
+            {
+                Refresh();
+                sprites.TryGetValue(key, out sprite);
+            }
+            return sprite;
+        }
+
+        private static void Refresh()
+        {
+            lastRefresh = Time.unscaledTime;
+            Sprite[] all = Resources.FindObjectsOfTypeAll<Sprite>();
+            foreach (Sprite item in all)
+            {
+                Sprite sprite = item;
+                if (sprite == null)
+                {
+                    continue;
+                }
+                string texture;
+                if (sprite.texture != null)
+                {
+                    texture = sprite.texture.name ?? Localization.StringTable.StringAt1();
+                }
+                else
+                {
+                    texture = Localization.StringTable.StringAt1();
+                }
+                string textureName = texture;
+                string key = BuildKey(sprite.name ?? Localization.StringTable.StringAt1(), textureName, sprite.rect, sprite.pivot);
+                // The first sprite found for a key is kept. Entries for destroyed sprites are not
+                // removed, so a key whose sprite was destroyed stays null until a later scan loads
+                // nothing new for it either.
+                if (!sprites.ContainsKey(key))
+                {
+                    sprites.Add(key, sprite);
+                }
+            }
+        }
+
+        static SpriteCache()
+        {
+            sprites = new Dictionary<string, Sprite>();
+            // -100 makes the first miss scan right away.
+            lastRefresh = -100f;
+        }
+
+        private static string BuildKey(string name, string textureName, Rect rect, Vector2 pivot)
+        {
+            return string.Concat(new object[] { name ?? Localization.StringTable.StringAt1(), Localization.StringTable.StringAt158(), textureName ?? Localization.StringTable.StringAt1(), Localization.StringTable.StringAt158(), Round(rect.x), Localization.StringTable.StringAt133(), Round(rect.y), Localization.StringTable.StringAt133(), Round(rect.width), Localization.StringTable.StringAt133(), Round(rect.height), Localization.StringTable.StringAt133(), Round(pivot.x), Localization.StringTable.StringAt133(), Round(pivot.y) });
+        }
+
+        /// <summary>
+        /// Stores values in hundredths, so 12.345 becomes 1235 and small float differences give the
+        /// same key.
+        /// </summary>
+        private static int Round(float value)
+        {
+            return Mathf.RoundToInt(value * 100f);
+        }
+    }
+}

@@ -90,11 +90,11 @@ namespace RealtimeHub
 
             // While a session reports InSession, the F8/F9 hotkeys are ignored, so a running
             // session cannot be restarted or snapshotted from the keyboard.
-            bool inputBlocked = session != null && session.InSession();
+            bool inputBlocked = session != null && session.InSession;
 
             if (!inputBlocked && Input.GetKeyDown(KeyCode.F8))
             {
-                if (rpcManager.IsSessionOpen() && rpcManager.Role() == Facing.Right)
+                if (rpcManager.IsSessionOpen && rpcManager.Role == Facing.Right)
                     rpcManager.SpriteSnapshot();
                 else
                     rpcManager.StartSession(Facing.Right);
@@ -102,7 +102,7 @@ namespace RealtimeHub
 
             if (!inputBlocked && Input.GetKeyDown(KeyCode.F9))
             {
-                if (rpcManager.IsSessionOpen() && rpcManager.Role() == Facing.Down)
+                if (rpcManager.IsSessionOpen && rpcManager.Role == Facing.Down)
                     rpcManager.SpriteSnapshot();
                 else
                     rpcManager.StartSession(Facing.Down);
@@ -149,7 +149,7 @@ namespace RealtimeHub
             // The level is entered only once the peer is alive and the 4-second delay has passed;
             // oeLevelEntered is set before EnterLevel so a failure inside it is not retried every
             // frame.
-            if (oePublicPlayCommandPending && !oeLevelEntered && rpcManager.IsPeerAlive())
+            if (oePublicPlayCommandPending && !oeLevelEntered && rpcManager.IsPeerAlive)
             {
                 if (SceneManager.GetActiveScene().name == StringTable.StringAt16()
                     && Time.unscaledTime >= oeEnterLevelTime && scrController.instance != null)

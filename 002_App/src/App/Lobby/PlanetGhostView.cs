@@ -288,12 +288,12 @@ namespace App.Lobby
             // position.
             ApplyPose(this.RootObject.transform, state);
             this.RootObject.SetActive(true);
-            this.ApplySprites(state.Appearance.Sprites, state.Abilities, state.Appearance.Tint, state.Appearance.HighlightKey);
-            this.ApplyLines(state.Appearance.Lines);
-            Color tint = BlendTint(state.Appearance.Tint, this.baseColor);
+            this.ApplySprites(state.Appearance.Modifiers, state.Abilities, state.Appearance.Primary, state.Appearance.Caption);
+            this.ApplyLines(state.Appearance.Items);
+            Color tint = BlendTint(state.Appearance.Primary, this.baseColor);
             // ApplyParticles as shown always returns false, so the trail is always updated and
             // never stopped here.
-            bool stopped = this.ApplyParticles(state.Appearance.Particles, state.Passives, tint);
+            bool stopped = this.ApplyParticles(state.Appearance.Profiles, state.Passives, tint);
             if (this.trail != null)
             {
                 if (stopped)

@@ -13,6 +13,7 @@ namespace RealtimeHub.Example
         public static readonly Vector2 PortalCell = new Vector2(3f, 0f);
 
         private static float angle;
+        private static float travelled;
 
         public static scrController BuildLevelSelect()
         {
@@ -41,13 +42,23 @@ namespace RealtimeHub.Example
             return controller;
         }
 
-        /// <summary>Turns the chosen planet half a circle a second around the other one.</summary>
+        /// <summary>
+        /// Turns the chosen planet half a circle a second around the other one; after each half
+        /// circle the planets swap, so both move on, as in the game.
+        /// </summary>
         public static void Orbit(scrController controller, float deltaTime)
         {
             if (controller == null || controller.chosenPlanet == null) return;
             scrPlanet pivot = controller.chosenPlanet == controller.planetRed ? controller.planetBlue : controller.planetRed;
             angle += Mathf.PI * deltaTime;
+            travelled += Mathf.PI * deltaTime;
             controller.chosenPlanet.transform.position = pivot.transform.position + new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0f);
+            if (travelled >= Mathf.PI)
+            {
+                travelled -= Mathf.PI;
+                angle += Mathf.PI;
+                controller.chosenPlanet = pivot;
+            }
         }
 
         public static scrFloor FloorAt(int x, int y)

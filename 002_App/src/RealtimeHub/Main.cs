@@ -30,6 +30,8 @@ namespace RealtimeHub
         private static bool overlayShown;
         private static bool showOverlayRequested;
 
+        private static string peerSteamId = string.Empty;
+
         private static bool oeAutoplayArmed;
         private static float oeScreenshotNextTime = 0f;
 
@@ -73,12 +75,26 @@ namespace RealtimeHub
 
             // The delegates are also kept in static fields, so the same instances stay referenced
             // for the life of the mod.
-            modEntry.OnGUI = onGuiAction = (_) => { };
+            modEntry.OnGUI = onGuiAction = OnGUI;
             modEntry.OnUpdate = onUpdateAction = OnUpdate;
             modEntry.OnUnload = onUnloadFunc = OnUnload;
 
             modEntry.Logger.Log(StringTable.StringAt15());
             return true;
+        }
+
+        /// <summary>
+        /// The mod manager's settings page: the link status, this player's Steam ID, and hosting or
+        /// joining a Steam link by the other player's Steam ID.
+        /// </summary>
+        private static void OnGUI(UnityModManager.ModEntry modEntry)
+        {
+            if (rpcManager == null) return;
+            GUILayout.Label(rpcManager.StatusText);
+            GUILayout.Label("Your Steam ID: " + rpcManager.LocalSteamId);
+            peerSteamId = GUILayout.TextField(peerSteamId);
+            if (GUILayout.Button("Host")) rpcManager.PlanetVisual();
+            if (GUILayout.Button("Join")) rpcManager.JoinPeer(peerSteamId);
         }
 
         private static void OnUpdate(UnityModManager.ModEntry modEntry, float dt)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 
 namespace RealtimeHub.Tests
@@ -15,7 +16,7 @@ namespace RealtimeHub.Tests
         public ExampleProcess(IDictionary<string, string> environment, params string[] arguments)
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "example", "RealtimeHub.Example.exe");
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", arguments));
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\"" + string.Concat(arguments.Select(argument => " \"" + argument + "\"")));
             info.UseShellExecute = false;
             info.RedirectStandardInput = true;
             info.RedirectStandardOutput = true;

@@ -150,6 +150,7 @@ namespace RealtimeHub
                 if (scene.name == StringTable.StringAt16())
                 {
                     overlayHidden = HideModOverlay(modEntry);
+                    rpcManager.IsOverlayHidden = overlayHidden;
                 }
             }
 

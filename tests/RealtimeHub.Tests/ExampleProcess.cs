@@ -34,6 +34,16 @@ namespace RealtimeHub.Tests
             get { lock (lines) return string.Join(Environment.NewLine, lines); }
         }
 
+        /// <summary>Sends status and returns its lines: what was printed from now up to its last line, the window's state.</summary>
+        public List<string> Status()
+        {
+            int from;
+            lock (lines) from = lines.Count;
+            Send("status");
+            int last = WaitFor("window: ", from);
+            lock (lines) return lines.GetRange(from, last - from + 1);
+        }
+
         public void Send(string command)
         {
             process.StandardInput.WriteLine(command);
@@ -53,11 +63,6 @@ namespace RealtimeHub.Tests
                 Thread.Sleep(50);
             }
             throw new TimeoutException("No line with \"" + text + "\" in:" + Environment.NewLine + Output);
-        }
-
-        public string Line(int index)
-        {
-            lock (lines) return lines[index];
         }
 
         public void Dispose()

@@ -60,13 +60,10 @@ namespace RealtimeHub.Tests
             string expectedLog = given == "neither" ? null : given == "automatic-test flag" ? StringTable.StringAt34() : StringTable.StringAt36();
             ExampleProcess process = given == "neither" ? Start() : given == "automatic-test flag" ? Start(StringTable.StringAt6()) : Start("--identifier", StringTable.StringAt2());
             if (expectedLog != null) process.WaitFor(expectedLog);
-            process.Send("status");
-            int first = process.WaitFor("window: ");
-            int last = process.WaitFor("gui: Join", first);
+            List<string> status = process.Status();
 
-            Assert.Equal("window: " + window, process.Line(first));
-            bool boxShown = Enumerable.Range(first, last - first).Any(index => process.Line(index) == "gui: " + StringTable.StringAt64());
-            Assert.Equal(statusBox, boxShown);
+            Assert.Equal("window: " + window, status[status.Count - 1]);
+            Assert.Equal(statusBox, status.Contains("gui: " + StringTable.StringAt64()));
             if (expectedLog == null) Assert.DoesNotContain(StringTable.StringAt34(), process.Output);
             if (expectedLog == null) Assert.DoesNotContain(StringTable.StringAt36(), process.Output);
         }

@@ -229,7 +229,7 @@ namespace App.Lobby {
             if (ghosts != null) ghosts.Release();
         }
 
-        private bool IsSteamReady()
+        internal bool IsSteamReady()
         {
             try { return SteamClient.IsValid && SteamClient.IsLoggedOn; } catch { return false; }
         }

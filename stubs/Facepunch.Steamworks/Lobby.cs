@@ -67,22 +67,6 @@ namespace Steamworks.Data
             }
         }
 
-        /// <summary>The owner, with the name stored for that member; default when the lobby is gone.</summary>
-        public Friend Owner
-        {
-            get
-            {
-                LobbyRecord record = LobbyStore.Read(Id.Value);
-                if (record == null)
-                {
-                    return default(Friend);
-                }
-                int index = record.IndexOfMember(record.Owner);
-                string name = index >= 0 ? record.Members[index].Name : "";
-                return new Friend(record.Owner, name);
-            }
-        }
-
         /// <summary>
         /// Adds this player to the members under its current name. Success (also when already a
         /// member), Full when MemberCount >= MaxMembers, DoesntExist when the file is gone, Error
@@ -121,8 +105,7 @@ namespace Steamworks.Data
         }
 
         /// <summary>
-        /// Removes this player. The file is deleted when no member is left; when the owner leaves,
-        /// the longest-standing remaining member becomes the owner.
+        /// Removes this player. The file is deleted when no member is left.
         /// </summary>
         public void Leave()
         {
@@ -142,10 +125,6 @@ namespace Steamworks.Data
                 if (record.Members.Count == 0)
                 {
                     return LobbyChange.Delete;
-                }
-                if (record.Owner == self)
-                {
-                    record.Owner = record.Members[0].Id;
                 }
                 return LobbyChange.Write;
             });
@@ -192,20 +171,6 @@ namespace Steamworks.Data
             return LobbyStore.Update(Id.Value, record =>
             {
                 record.Public = true;
-                return LobbyChange.Write;
-            }) == LobbyUpdateResult.Done;
-        }
-
-        /// <summary>Records the joinable flag in the lobby's file (Join here does not check it).</summary>
-        public bool SetJoinable(bool b)
-        {
-            if (!SteamClient.IsValid)
-            {
-                return false;
-            }
-            return LobbyStore.Update(Id.Value, record =>
-            {
-                record.Joinable = b;
                 return LobbyChange.Write;
             }) == LobbyUpdateResult.Done;
         }

@@ -5,10 +5,8 @@
 // One file per lobby, "lobby-<id>.txt", UTF-8, one entry per line, fields split by a tab:
 //   steam-standin-lobby	1
 //   id	<lobby id, decimal>
-//   owner	<owner Steam ID, decimal>
 //   max	<member limit>
 //   public	0|1
-//   joinable	0|1
 //   member	<Steam ID>	<name>        (one line per member, in joining order)
 //   data	<key>	<value>             (one line per key)
 // In names, keys and values a backslash, tab, CR and LF are written as \\ \t \r \n.
@@ -35,10 +33,8 @@ namespace Steamworks
     internal sealed class LobbyRecord
     {
         public ulong Id;
-        public ulong Owner;
         public int MaxMembers;
         public bool Public;
-        public bool Joinable = true;
         public readonly List<LobbyMember> Members = new List<LobbyMember>();
         public readonly SortedDictionary<string, string> Data = new SortedDictionary<string, string>(StringComparer.Ordinal);
 
@@ -133,7 +129,6 @@ namespace Steamworks
                 var record = new LobbyRecord
                 {
                     Id = NewLobbyId(),
-                    Owner = owner,
                     MaxMembers = maxMembers
                 };
                 record.Members.Add(new LobbyMember { Id = owner, Name = ownerName });
@@ -374,10 +369,8 @@ namespace Steamworks
             var text = new StringBuilder();
             text.Append(Header).Append("\t1\n");
             text.Append("id\t").Append(record.Id.ToString(CultureInfo.InvariantCulture)).Append('\n');
-            text.Append("owner\t").Append(record.Owner.ToString(CultureInfo.InvariantCulture)).Append('\n');
             text.Append("max\t").Append(record.MaxMembers.ToString(CultureInfo.InvariantCulture)).Append('\n');
             text.Append("public\t").Append(record.Public ? "1" : "0").Append('\n');
-            text.Append("joinable\t").Append(record.Joinable ? "1" : "0").Append('\n');
             foreach (LobbyMember member in record.Members)
             {
                 text.Append("member\t").Append(member.Id.ToString(CultureInfo.InvariantCulture))
@@ -410,17 +403,11 @@ namespace Steamworks
                     case "id":
                         ulong.TryParse(fields[1], NumberStyles.None, CultureInfo.InvariantCulture, out record.Id);
                         break;
-                    case "owner":
-                        ulong.TryParse(fields[1], NumberStyles.None, CultureInfo.InvariantCulture, out record.Owner);
-                        break;
                     case "max":
                         int.TryParse(fields[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out record.MaxMembers);
                         break;
                     case "public":
                         record.Public = fields[1] == "1";
-                        break;
-                    case "joinable":
-                        record.Joinable = fields[1] == "1";
                         break;
                     case "member":
                         ulong memberId;

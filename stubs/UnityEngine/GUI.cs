@@ -76,12 +76,6 @@ namespace UnityEngine
             GuiRecord.Draw(text);
         }
 
-        public static bool Button(Rect position, string text)
-        {
-            GuiRecord.Draw(text);
-            return GuiRecord.TakePress(text);
-        }
-
         internal static void ResetSkin()
         {
             currentSkin = new GUISkin();
@@ -115,36 +109,6 @@ namespace UnityEngine
             string result = GuiRecord.TakeTyped(text);
             GuiRecord.Draw(result);
             return result;
-        }
-
-        public static void BeginHorizontal(params GUILayoutOption[] options)
-        {
-        }
-
-        public static void EndHorizontal()
-        {
-        }
-
-        public static void BeginVertical(params GUILayoutOption[] options)
-        {
-        }
-
-        public static void EndVertical()
-        {
-        }
-
-        public static void Space(float pixels)
-        {
-        }
-
-        public static GUILayoutOption Width(float width)
-        {
-            return new GUILayoutOption();
-        }
-
-        public static GUILayoutOption Height(float height)
-        {
-            return new GUILayoutOption();
         }
     }
 

@@ -3,10 +3,10 @@
 // Host API (exists only in this stand-in, not in the real engine):
 //   EngineHost.Reset()
 //       Destroys every object, clears the registry and starts one fresh, empty active scene ("Untitled").
-//       Zeroes Time (timeScale 1) and clears input, PlayerPrefs, the GUI record, pending GUI input and
+//       Zeroes Time and clears input, PlayerPrefs, the GUI record, pending GUI input and
 //       Application.identifier (null).
 //   EngineHost.BeginFrame(float deltaTime, params KeyCode[] keysDown)
-//       Advances Time (time by deltaTime * timeScale, unscaledTime by deltaTime, deltas, frameCount) and
+//       Advances Time (time and unscaledTime by deltaTime, deltas, frameCount) and
 //       sets the keys pressed this frame; Input.GetKeyDown is true only for them until the next BeginFrame.
 //   EngineHost.RunUpdate()
 //       For every live MonoBehaviour that is enabled on an active-in-hierarchy GameObject (over a snapshot):
@@ -18,7 +18,7 @@
 //   EngineHost.TypeText(string text)
 //       The next GUILayout.TextField call returns this text (then it is cleared).
 //   EngineHost.PressButton(string label)
-//       In the next GUI pass, the GUILayout.Button / GUI.Button with exactly that label returns true once.
+//       In the next GUI pass, the GUILayout.Button with exactly that label returns true once.
 //
 // As in the engine, an exception thrown by Awake/Start/Update/OnGUI is logged (Debug.LogError) and the
 // loop goes on with the next behaviour.

@@ -238,11 +238,6 @@ namespace UnityEngine
         private Transform ownTransform;
         private bool isActive = true;
 
-        public GameObject()
-            : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -256,11 +251,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return ownTransform; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public string tag { get; set; }
@@ -295,11 +285,6 @@ namespace UnityEngine
         internal List<Component> ComponentList
         {
             get { return components; }
-        }
-
-        public bool CompareTag(string value)
-        {
-            return tag == value;
         }
 
         public void SetActive(bool value)
@@ -407,22 +392,6 @@ namespace UnityEngine
             return result.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
-        }
-
         /// <summary>This object first, then its children depth-first.</summary>
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -485,12 +454,6 @@ namespace UnityEngine
             get { return Owner != null ? Owner.transform : null; }
         }
 
-        public string tag
-        {
-            get { return Owner.tag; }
-            set { Owner.tag = value; }
-        }
-
         internal override string GetObjectName()
         {
             return Owner != null ? Owner.name : base.GetObjectName();
@@ -508,44 +471,14 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string value)
-        {
-            return Owner.CompareTag(value);
-        }
-
         public T GetComponent<T>()
         {
             return Owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return Owner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return Owner.GetComponents<T>();
-        }
-
         public Component[] GetComponents(Type type)
         {
             return Owner.GetComponents(type);
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return Owner.GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return Owner.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return Owner.GetComponentsInChildren<T>(false);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -576,11 +509,6 @@ namespace UnityEngine
         {
             get { return isEnabled; }
             set { isEnabled = value; }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return isEnabled && gameObject != null && gameObject.activeInHierarchy; }
         }
     }
 

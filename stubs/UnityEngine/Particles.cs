@@ -145,11 +145,6 @@ namespace UnityEngine
             }
         }
 
-        public void Stop()
-        {
-            Stop(true, ParticleSystemStopBehavior.StopEmitting);
-        }
-
         public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior)
         {
             ParticleSystem[] systems = withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
@@ -341,17 +336,6 @@ namespace UnityEngine
 
             public float constantMax { get; set; }
 
-            public float constant
-            {
-                get { return constantMax; }
-                set { constantMax = value; }
-            }
-
-            public static implicit operator MinMaxCurve(float constant)
-            {
-                return new MinMaxCurve(constant);
-            }
-
             internal float Sample()
             {
                 return twoConstants ? Random.Range(constantMin, constantMax) : constantMax;
@@ -388,18 +372,6 @@ namespace UnityEngine
             public Gradient gradientMin { get; set; }
 
             public Gradient gradientMax { get; set; }
-
-            public Color color
-            {
-                get { return colorMax; }
-                set { colorMax = value; }
-            }
-
-            public Gradient gradient
-            {
-                get { return gradientMax; }
-                set { gradientMax = value; }
-            }
 
             public static implicit operator MinMaxGradient(Gradient gradient)
             {

@@ -95,7 +95,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         private Material[] materials = new Material[0];
-        private bool ownsMaterial;
 
         public Renderer()
         {
@@ -118,7 +117,6 @@ namespace UnityEngine
                     materials = new Material[1];
                 }
                 materials[0] = value;
-                ownsMaterial = false;
             }
         }
 
@@ -128,29 +126,6 @@ namespace UnityEngine
             set
             {
                 materials = value == null ? new Material[0] : (Material[])value.Clone();
-                ownsMaterial = false;
-            }
-        }
-
-        /// <summary>The first material, copied for this renderer on first use.</summary>
-        public Material material
-        {
-            get
-            {
-                Material shared = sharedMaterial;
-                if (shared != null && !ownsMaterial)
-                {
-                    Material copy = new Material(shared);
-                    copy.name = shared.name + " (Instance)";
-                    sharedMaterial = copy;
-                    ownsMaterial = true;
-                    return copy;
-                }
-                return shared;
-            }
-            set
-            {
-                sharedMaterial = value;
             }
         }
     }
@@ -337,11 +312,6 @@ namespace UnityEngine
         private Color[] pixels;
         private bool readable = true;
 
-        public Texture2D(int width, int height)
-            : this(width, height, TextureFormat.RGBA32, true)
-        {
-        }
-
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
             this.width = width;
@@ -366,18 +336,6 @@ namespace UnityEngine
             Array.Copy(colors, pixels, pixels.Length);
         }
 
-        public Color[] GetPixels()
-        {
-            CheckReadable();
-            return (Color[])pixels.Clone();
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            CheckReadable();
-            return pixels[WrapIndex(y, height) * width + WrapIndex(x, width)];
-        }
-
         /// <summary>Bilinear sample between pixel centres at normalized u, v (clamped to the edges).</summary>
         public Color GetPixelBilinear(float u, float v)
         {
@@ -398,11 +356,6 @@ namespace UnityEngine
             Apply(true, false);
         }
 
-        public void Apply(bool updateMipmaps)
-        {
-            Apply(updateMipmaps, false);
-        }
-
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
         {
             CheckReadable();
@@ -415,16 +368,6 @@ namespace UnityEngine
         private Color Clamped(int x, int y)
         {
             return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-        }
-
-        private int WrapIndex(int value, int size)
-        {
-            if (wrapMode == TextureWrapMode.Repeat)
-            {
-                int wrapped = value % size;
-                return wrapped < 0 ? wrapped + size : wrapped;
-            }
-            return Mathf.Clamp(value, 0, size - 1);
         }
 
         private void CheckReadable()
@@ -553,12 +496,6 @@ namespace UnityEngine
             set { SetColor("_Color", value); }
         }
 
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
-        }
-
         public bool HasProperty(string name)
         {
             return name != null && declared.Contains(name);
@@ -579,12 +516,6 @@ namespace UnityEngine
         {
             values[name] = value;
         }
-
-        public Texture GetTexture(string name)
-        {
-            object value;
-            return values.TryGetValue(name, out value) ? value as Texture : null;
-        }
     }
 
     public sealed class Font : Object
@@ -592,11 +523,6 @@ namespace UnityEngine
         public Font()
         {
             name = string.Empty;
-        }
-
-        public Font(string name)
-        {
-            this.name = name;
         }
 
         public Material material { get; set; }

@@ -10,8 +10,6 @@ namespace UnityEngine
     /// <summary>Advanced by EngineHost.BeginFrame.</summary>
     public static class Time
     {
-        private static float scale = 1f;
-
         public static float time { get; internal set; }
 
         public static float deltaTime { get; internal set; }
@@ -20,24 +18,13 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime { get; internal set; }
 
-        public static float realtimeSinceStartup
-        {
-            get { return unscaledTime; }
-        }
-
         public static int frameCount { get; internal set; }
-
-        public static float timeScale
-        {
-            get { return scale; }
-            set { scale = Math.Max(0f, value); }
-        }
 
         internal static void Advance(float delta)
         {
             unscaledDeltaTime = delta;
             unscaledTime += delta;
-            deltaTime = delta * scale;
+            deltaTime = delta;
             time += deltaTime;
             frameCount++;
         }
@@ -49,7 +36,6 @@ namespace UnityEngine
             unscaledTime = 0f;
             unscaledDeltaTime = 0f;
             frameCount = 0;
-            scale = 1f;
         }
     }
 
@@ -135,12 +121,6 @@ namespace UnityEngine
             return pressedThisFrame.Contains(key);
         }
 
-        /// <summary>Held keys are not modelled; a key counts as held in the frame it is pressed.</summary>
-        public static bool GetKey(KeyCode key)
-        {
-            return pressedThisFrame.Contains(key);
-        }
-
         internal static void SetKeys(IEnumerable<KeyCode> keys)
         {
             pressedThisFrame.Clear();
@@ -164,53 +144,17 @@ namespace UnityEngine
         public static bool runInBackground { get; set; }
 
         public static bool isPlaying { get; private set; }
-
-        public static string persistentDataPath
-        {
-            get { return Path.Combine(Path.GetTempPath(), "UnityEngineStandIn"); }
-        }
     }
 
-    /// <summary>Kept in memory only; Save does nothing.</summary>
+    /// <summary>Kept in memory only.</summary>
     public static class PlayerPrefs
     {
         private static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
 
         public static int GetInt(string key, int defaultValue)
         {
             object value;
             return values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            values[key] = value;
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object value;
-            return values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            values[key] = value;
-        }
-
-        public static string GetString(string key)
-        {
-            return GetString(key, string.Empty);
         }
 
         public static string GetString(string key, string defaultValue)
@@ -219,23 +163,9 @@ namespace UnityEngine
             return values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
         }
 
-        public static void SetString(string key, string value)
-        {
-            values[key] = value;
-        }
-
-        public static bool HasKey(string key)
-        {
-            return values.ContainsKey(key);
-        }
-
         public static void DeleteAll()
         {
             values.Clear();
-        }
-
-        public static void Save()
-        {
         }
     }
 
@@ -294,12 +224,6 @@ namespace UnityEngine
             color = new Color32((byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value);
             return true;
         }
-
-        public static string ToHtmlStringRGB(Color color)
-        {
-            Color32 c = color;
-            return string.Format(CultureInfo.InvariantCulture, "{0:X2}{1:X2}{2:X2}", c.r, c.g, c.b);
-        }
     }
 
     public static class ScreenCapture
@@ -346,16 +270,6 @@ namespace UnityEngine
     /// <summary>Writes to the console.</summary>
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine("Warning: " + message);
-        }
-
         public static void LogError(object message)
         {
             Console.WriteLine("Error: " + message);

@@ -23,16 +23,6 @@ namespace UnityEngine.SceneManagement
             get { return SceneManager.NameOf(sceneHandle); }
         }
 
-        public bool isLoaded
-        {
-            get { return SceneManager.IsLoaded(sceneHandle); }
-        }
-
-        public bool IsValid()
-        {
-            return SceneManager.NameOf(sceneHandle) != null;
-        }
-
         public static bool operator ==(Scene a, Scene b)
         {
             return a.sceneHandle == b.sceneHandle;
@@ -57,7 +47,6 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         private static readonly Dictionary<int, string> names = new Dictionary<int, string>();
-        private static readonly HashSet<int> loaded = new HashSet<int>();
         private static int nextHandle = 1;
         private static int activeHandle;
         private static int dontDestroyOnLoadHandle;
@@ -96,7 +85,6 @@ namespace UnityEngine.SceneManagement
         {
             int oldHandle = ActiveHandle;
             activeHandle = CreateScene(sceneName);
-            loaded.Remove(oldHandle);
             names.Remove(oldHandle);
             foreach (GameObject gameObject in ObjectRegistry.OfType<GameObject>())
             {
@@ -113,15 +101,9 @@ namespace UnityEngine.SceneManagement
             return names.TryGetValue(handle, out name) ? name : null;
         }
 
-        internal static bool IsLoaded(int handle)
-        {
-            return loaded.Contains(handle);
-        }
-
         internal static void ResetScenes()
         {
             names.Clear();
-            loaded.Clear();
             activeHandle = 0;
             dontDestroyOnLoadHandle = 0;
             activeHandle = CreateScene("Untitled");
@@ -131,7 +113,6 @@ namespace UnityEngine.SceneManagement
         {
             int handle = nextHandle++;
             names[handle] = sceneName ?? string.Empty;
-            loaded.Add(handle);
             return handle;
         }
     }

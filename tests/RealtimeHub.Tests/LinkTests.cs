@@ -80,7 +80,7 @@ namespace RealtimeHub.Tests
         }
 
         [Fact]
-        public void APeerSilentForFiveSecondsTimesOut()
+        public void APeerSilentForFiveSecondsTimesOutAndReconnects()
         {
             RemoteSync first = NewSync("P1");
             RemoteSync second = NewSync("P2");
@@ -94,6 +94,9 @@ namespace RealtimeHub.Tests
 
             Assert.False(first.IsPeerAlive);
             Assert.Equal(StringTable.StringAt57(), first.StatusText);
+            // Heartbeats start again at once, so the link comes back when the peer does.
+            Run(30, KeyCode.None, first, second);
+            Assert.True(first.IsPeerAlive);
         }
 
         [Fact]

@@ -99,8 +99,8 @@ namespace App.Lobby
         {
             if (lookup != null && lookup.IsCompleted)
             {
-                Steamworks.Data.Lobby[] found = lookup.IsFaulted ? null : lookup.Result;
                 bool failed = lookup.IsFaulted;
+                Steamworks.Data.Lobby[] found = failed ? null : lookup.Result;
                 lookup = null;
                 if (failed)
                 {
@@ -174,7 +174,6 @@ namespace App.Lobby
             }
             if (key.ToString() == memberKey) return;
             memberKey = key.ToString();
-            room.Revision++;
             hub.UpdateInfoText(room.Options, members, room.Note);
             logger.Log("Room " + room.Options.Title + ": " + members.Count + " members.");
         }

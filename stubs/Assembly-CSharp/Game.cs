@@ -140,14 +140,18 @@ public class scrController : MonoBehaviour
 
     /// <summary>
     /// Enters a level: the game scene is loaded with the level as the internal level name, the
-    /// controller and its planets come along, the scene gets its game and UI controllers, the
-    /// level's floors make a game world, and the level waits in the Start state.
+    /// controller and its planets come along, the scene gets its main camera and its game and UI
+    /// controllers, the level's floors make a game world, and the level waits in the Start state.
     /// </summary>
     public void EnterLevel(string levelName, bool isSpeedTrial)
     {
         GCS.internalLevelName = levelName;
         DontDestroyOnLoad(transform.root.gameObject);
         SceneManager.LoadScene("scnGame");
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.transform.position = new Vector3(0f, 0f, -10f);
         GameObject level = new GameObject("Level");
         level.AddComponent<scnGame>().levelPath = levelName;
         level.AddComponent<scrUIController>();

@@ -44,6 +44,11 @@ namespace RealtimeHub.Tests
                 string[] autoplay = process.Output.Split('\n').Where(line => line.Contains(StringTable.StringAt21())).ToArray();
                 Assert.Single(autoplay);
                 Assert.Contains(StringTable.StringAt22() + "True", autoplay[0]);
+                // In the level, as in level select, both planet labels stand beside the ghosts.
+                List<string> status = process.Status();
+                Assert.Contains("gui: " + StringTable.StringAt39(), status);
+                Assert.Contains("gui: " + StringTable.StringAt40(), status);
+                Assert.Contains(status, line => line.StartsWith("ghost "));
             }
             foreach (bool playerOne in new[] { true, false })
             {

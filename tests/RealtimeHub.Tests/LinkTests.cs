@@ -100,7 +100,7 @@ namespace RealtimeHub.Tests
         }
 
         [Fact]
-        public void StaleLevelInfoIsDropped()
+        public void StaleLevelInfoIsDroppedUntilThePeerComesBackFromATimeout()
         {
             using (FakePeer peer = new FakePeer())
             {
@@ -111,10 +111,18 @@ namespace RealtimeHub.Tests
                 Run(1, KeyCode.None, sync);
                 peer.Send(4, 11, w => FakePeer.Level(w, Category.Gamma, "second", Vector3.zero));
                 Run(1, KeyCode.None, sync);
+                // The peer restarts without a reset: after the timeout it counts again from one.
+                Run(310, KeyCode.None, sync);
+                Assert.False(sync.IsPeerAlive);
+                peer.Send(1, 1, null);
+                Run(1, KeyCode.None, sync);
+                peer.Send(4, 2, w => FakePeer.Level(w, Category.Gamma, "restarted", Vector3.zero));
+                Run(1, KeyCode.None, sync);
 
                 string text = log.ToString();
                 Assert.Contains(StringTable.StringAt81() + "first" + StringTable.StringAt23(), text);
                 Assert.Contains(StringTable.StringAt81() + "second" + StringTable.StringAt23(), text);
+                Assert.Contains(StringTable.StringAt81() + "restarted" + StringTable.StringAt23(), text);
                 Assert.DoesNotContain("stale", text);
             }
         }
@@ -159,6 +167,27 @@ namespace RealtimeHub.Tests
                 IList<string> drawn = EngineHost.RunGUI();
                 Assert.Contains(StringTable.StringAt40(), drawn);
                 Assert.Empty(GameWorld.GhostRoots());
+            }
+        }
+
+        [Fact]
+        public void TheCachesFindWhatIsLoadedAfterTheCachedObjectIsDestroyed()
+        {
+            for (int round = 0; round < 2; round++)
+            {
+                Sprite sprite = Sprite.Create(new Texture2D(2, 2, TextureFormat.RGBA32, false) { name = "disc" }, new Rect(0f, 0f, 2f, 2f), new Vector2(0.5f, 0.5f), 2f);
+                sprite.name = "disc";
+                Material material = new Material(Shader.Find("glow")) { name = "glow" };
+                ParticleSystem system = new GameObject("sparks").AddComponent<ParticleSystem>();
+                // Past the 0.5 s that a miss waits before the next scan.
+                EngineHost.BeginFrame(600f);
+
+                Assert.Same(sprite, SpriteCache.GetSprite("disc", "disc", sprite.rect, sprite.pivot));
+                Assert.Same(material, MaterialCache.GetMaterial("glow"));
+                Assert.Same(system, ParticleSystemCache.GetParticleSystem("sparks", null));
+                UnityEngine.Object.Destroy(sprite);
+                UnityEngine.Object.Destroy(material);
+                UnityEngine.Object.Destroy(system.gameObject);
             }
         }
 

@@ -50,6 +50,10 @@ namespace RealtimeHub.Tests
             Assert.Equal(StringTable.StringAt540(), GameWorld.FloorAt(3, 0).name);
             Assert.Equal(StringTable.StringAt537(), GameWorld.FloorAt(3, 1).name);
             Assert.Equal(StringTable.StringAt518(), Board());
+            // The spinner's disc is opaque in the middle and fades out only at its edge.
+            Texture2D disc = Resources.FindObjectsOfTypeAll<Sprite>().First(sprite => sprite.name == StringTable.StringAt563()).texture;
+            Assert.Equal(1f, disc.GetPixelBilinear(0.5f, 0.5f).a, 3);
+            Assert.Equal(0f, disc.GetPixelBilinear(0f, 0.5f).a, 3);
         }
 
         [Fact]

@@ -865,7 +865,7 @@ namespace App.Lobby
                 for (int x = 0; x < size; x++)
                 {
                     float distance = Vector2.Distance(new Vector2(x, y), center) / radius;
-                    float alpha = 1f - Mathf.SmoothStep(0.86f, 1f, distance);
+                    float alpha = 1f - Mathf.SmoothStep(0f, 1f, (distance - 0.86f) / 0.14f);
                     pixels[y * size + x] = new Color(1f, 1f, 1f, Mathf.Clamp01(alpha));
                 }
             }

@@ -47,9 +47,12 @@ namespace App.Lobby
                     continue;
                 }
                 string key = NormalizeName(material.name);
-                if (!string.IsNullOrEmpty(key) && !materials.ContainsKey(key))
+                Material cached;
+                // A destroyed entry counts as missing, so a material loaded later under the same
+                // name takes its place.
+                if (!string.IsNullOrEmpty(key) && (!materials.TryGetValue(key, out cached) || cached == null))
                 {
-                    materials.Add(key, material);
+                    materials[key] = material;
                 }
             }
         }

@@ -55,9 +55,12 @@ namespace App.Lobby
                 }
                 string materialName = material;
                 string key = BuildKey(system.gameObject.name, materialName);
-                if (!systems.ContainsKey(key))
+                ParticleSystem cached;
+                // A destroyed entry counts as missing, so a live system with the same key takes
+                // its place.
+                if (!systems.TryGetValue(key, out cached) || cached == null)
                 {
-                    systems.Add(key, system);
+                    systems[key] = system;
                 }
             }
         }

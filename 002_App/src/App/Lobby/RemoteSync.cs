@@ -322,12 +322,15 @@ namespace App.Lobby {
                         statusText = this.IsSessionOpen ? StringTable.StringAt52() + this.RendererPose + StringTable.StringAt73() : StringTable.StringAt74() + sender + StringTable.StringAt23();
                         // The first heartbeat after a disconnect is answered at once and both
                         // level timers are zeroed. This lets the peer learn about us and get our
-                        // level info on the next tick, without waiting out the intervals.
+                        // level info on the next tick, without waiting out the intervals. The
+                        // sequence guards go back to 0 too, since a peer that restarted without a
+                        // reset counts again from one.
                         if (!wasConnected) {
                             logger.Log(this.IsSessionOpen ? StringTable.StringAt52() + this.RendererPose + StringTable.StringAt75() : StringTable.StringAt76() + sender + StringTable.StringAt73());
                             this.SendHeartbeat();
                             levelTimer = 0f;
                             levelRefreshTimer = 0f;
+                            lastStateSequence = 0U; lastLevelSequence = 0U;
                         }
                         return;
                     }

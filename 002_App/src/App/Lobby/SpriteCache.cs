@@ -53,12 +53,12 @@ namespace App.Lobby
                 }
                 string textureName = texture;
                 string key = BuildKey(sprite.name ?? Localization.StringTable.StringAt1(), textureName, sprite.rect, sprite.pivot);
-                // The first sprite found for a key is kept. Entries for destroyed sprites are not
-                // removed, so a key whose sprite was destroyed stays null until a later scan loads
-                // nothing new for it either.
-                if (!sprites.ContainsKey(key))
+                Sprite cached;
+                // The first sprite found for a key is kept while it lives. An entry whose sprite
+                // was destroyed is replaced by a sprite loaded later for the same key.
+                if (!sprites.TryGetValue(key, out cached) || cached == null)
                 {
-                    sprites.Add(key, sprite);
+                    sprites[key] = sprite;
                 }
             }
         }

@@ -16,6 +16,8 @@ namespace App.Lobby
         private GameObject root;
         private TextMesh infoText;
         private Sprite solidSprite;
+        private Sprite discSprite;
+        private Sprite ringSprite;
         private int sceneHandle = -1;
         private Vector3 portalPosition;
         private float nextSuppressAt;
@@ -821,8 +823,9 @@ namespace App.Lobby
             GameObject spinnerObject = new GameObject(StringTable.StringAt557());
             spinnerObject.transform.SetParent(root.transform, true);
             spinnerObject.transform.position = new Vector3(position.x, position.y, -0.24f);
-            Sprite disc = CreateDiscSprite();
-            Sprite ring = CreateRingSprite();
+            // The generated sprites are kept and reused by later builds while they live.
+            Sprite disc = discSprite != null ? discSprite : (discSprite = CreateDiscSprite());
+            Sprite ring = ringSprite != null ? ringSprite : (ringSprite = CreateRingSprite());
             AddSpinnerLayer(spinnerObject.transform, StringTable.StringAt558(), disc, 1.84f, new Color(0.16f, 0.84f, 1f, 0.18f), 1370);
             Transform outer = AddSpinnerLayer(spinnerObject.transform, StringTable.StringAt559(), ring, 1.58f, new Color(0.12f, 0.88f, 1f, 0.94f), 1372);
             Transform inner = AddSpinnerLayer(spinnerObject.transform, StringTable.StringAt560(), ring, 1.31f, new Color(0.78f, 0.96f, 1f, 0.92f), 1374);

@@ -138,8 +138,8 @@ namespace App.Lobby
             // at 1 or more.
             int multiplier = 1;
             main.maxParticles = Mathf.Max(1, profile.Layer * multiplier);
-            // Clamped to 0..3, the range of the ParticleSystemSimulationSpace values.
-            main.simulationSpace = (ParticleSystemSimulationSpace)Mathf.Clamp(profile.Order, 0, 3);
+            // Clamped to 0..2, the range of the ParticleSystemSimulationSpace values.
+            main.simulationSpace = (ParticleSystemSimulationSpace)Mathf.Clamp(profile.Order, 0, 2);
             // Lifetime and size are only set when their upper bound is positive; otherwise the
             // values copied from the source stay.
             if (profile.Speed > 0f)

@@ -643,7 +643,8 @@ namespace App.Lobby
             string strippedName = StripNeutralSuffix(materialName);
             string currentName;
             // Copies a new material only when the stripped name changes. If the cache lookup
-            // fails, the old material and name are kept.
+            // fails, the old material and name are kept. A non-empty recorded name means the
+            // renderer holds a copy made here, which is destroyed when the new copy replaces it.
             if (this.materialNames.TryGetValue(key, out currentName) && currentName == strippedName)
             {
                 return;
@@ -652,6 +653,11 @@ namespace App.Lobby
             Material material = MaterialCache.GetMaterial(materialName);
             if (material != null)
             {
+                if (!string.IsNullOrEmpty(currentName))
+                {
+                    UnityEngine.Object.Destroy(renderer.sharedMaterial);
+                }
+
                 renderer.sharedMaterial = new Material(material);
                 this.materialNames[key] = strippedName;
             }

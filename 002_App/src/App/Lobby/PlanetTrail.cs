@@ -12,6 +12,7 @@ namespace App.Lobby
         private readonly GameObject root;
         private readonly ParticleSystem particles;
         private readonly ParticleSystemRenderer particleRenderer;
+        private readonly Material material;
         private static Texture2D trailTexture;
         private bool hasLastPosition;
         private Vector3 lastPosition;
@@ -22,7 +23,7 @@ namespace App.Lobby
         /// </summary>
         public PlanetTrail(Transform parent, PlanetRenderer planet, int sortingOrder)
         {
-            Material material = CreateMaterial(planet);
+            material = CreateMaterial(planet);
             root = new GameObject(Localization.StringTable.StringAt147());
             root.transform.SetParent(null, false);
             root.transform.position = Vector3.zero;
@@ -66,9 +67,9 @@ namespace App.Lobby
                 particleRenderer.sortingOrder = sortingOrder + 1;
                 if (material != null)
                 {
-                    // A copy, so changes to this material's color never reach the planet's own
-                    // material.
-                    particleRenderer.sharedMaterial = new Material(material);
+                    // CreateMaterial made a copy, so changes to this material's color never reach
+                    // the planet's own material.
+                    particleRenderer.sharedMaterial = material;
                 }
             }
             particles.Play();
@@ -97,13 +98,13 @@ namespace App.Lobby
                 return;
             }
             float distance = Vector3.Distance(lastPosition, position);
-            // Moves under 0.008 units draw nothing, but lastPosition still moves on, so a slow
-            // drift can be skipped step after step.
+            // Moves under 0.008 units draw nothing and lastPosition stays, so a slow drift adds
+            // up until it draws a segment.
             if (distance >= 0.008f)
             {
                 EmitSegment(lastPosition, position, distance, opaque);
+                lastPosition = position;
             }
-            lastPosition = position;
         }
 
         /// <summary>
@@ -124,6 +125,10 @@ namespace App.Lobby
             if (root != null)
             {
                 UnityEngine.Object.Destroy(root);
+            }
+            if (material != null)
+            {
+                UnityEngine.Object.Destroy(material);
             }
         }
 

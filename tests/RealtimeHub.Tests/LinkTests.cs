@@ -32,7 +32,7 @@ namespace RealtimeHub.Tests
         public void Dispose()
         {
             if (entry != null) entry.OnUnload(entry);
-            foreach (RemoteSync sync in syncs) if (sync != null) sync.LineSnapshot();
+            foreach (RemoteSync sync in syncs) if (sync != null) sync.Shutdown();
             Console.SetOut(console);
         }
 

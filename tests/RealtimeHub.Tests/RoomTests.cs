@@ -35,7 +35,7 @@ namespace RealtimeHub.Tests
         public void Dispose()
         {
             if (entry != null) entry.OnUnload(entry);
-            foreach (RemoteSync sync in syncs) sync.LineSnapshot();
+            foreach (RemoteSync sync in syncs) sync.Shutdown();
             foreach (ExampleProcess process in processes) process.Dispose();
             Console.SetOut(console);
             UseSteam(null);

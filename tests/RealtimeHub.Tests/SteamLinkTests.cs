@@ -84,7 +84,7 @@ namespace RealtimeHub.Tests
             SteamClient.Reload();
             RemoteSync sync = NewSync();
 
-            sync.PlanetVisual();
+            sync.Host();
             Assert.Equal(StringTable.StringAt43(), sync.StatusText);
             sync.JoinPeer("7002");
             Assert.Equal(StringTable.StringAt43(), sync.StatusText);

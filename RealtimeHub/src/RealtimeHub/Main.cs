@@ -93,7 +93,7 @@ namespace RealtimeHub
             GUILayout.Label(rpcManager.StatusText);
             GUILayout.Label("Your Steam ID: " + rpcManager.LocalSteamId);
             peerSteamId = GUILayout.TextField(peerSteamId);
-            if (GUILayout.Button("Host")) rpcManager.PlanetVisual();
+            if (GUILayout.Button("Host")) rpcManager.Host();
             if (GUILayout.Button("Join")) rpcManager.JoinPeer(peerSteamId);
         }
 
@@ -111,7 +111,7 @@ namespace RealtimeHub
             if (!inputBlocked && Input.GetKeyDown(KeyCode.F8))
             {
                 if (rpcManager.IsSessionOpen && rpcManager.Role == Facing.Right)
-                    rpcManager.SpriteSnapshot();
+                    rpcManager.StopSession();
                 else
                     rpcManager.StartSession(Facing.Right);
             }
@@ -119,7 +119,7 @@ namespace RealtimeHub
             if (!inputBlocked && Input.GetKeyDown(KeyCode.F9))
             {
                 if (rpcManager.IsSessionOpen && rpcManager.Role == Facing.Down)
-                    rpcManager.SpriteSnapshot();
+                    rpcManager.StopSession();
                 else
                     rpcManager.StartSession(Facing.Down);
             }
@@ -320,7 +320,7 @@ namespace RealtimeHub
         /// </summary>
         private static bool OnUnload(UnityModManager.ModEntry modEntry)
         {
-            if (rpcManager != null) rpcManager.LineSnapshot();
+            if (rpcManager != null) rpcManager.Shutdown();
             if (session != null) session.Shutdown();
             if (rpcObject != null) UnityEngine.Object.Destroy(rpcObject);
             rpcManager = null;

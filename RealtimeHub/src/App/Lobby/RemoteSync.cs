@@ -39,7 +39,7 @@ namespace App.Lobby {
         public bool IsSessionOpen { get { return role != Facing.Up; } }
         public Facing Role { get { return role; } }
         public bool IsPeerAlive { get { return peerAlive; } }
-        public string RendererPose { get { return role == Facing.Right ? StringTable.StringAt39() : StringTable.StringAt40(); } }
+        public string RoleLabel { get { return role == Facing.Right ? StringTable.StringAt39() : StringTable.StringAt40(); } }
         public string LocalSteamId {
             get {
                 try {
@@ -53,7 +53,7 @@ namespace App.Lobby {
             Application.runInBackground = true;
             logger.Log(StringTable.StringAt42());
         }
-        public void PlanetVisual() {
+        public void Host() {
             this.ResetConnection();
             if (!this.IsSteamReady()) {
                 statusText = StringTable.StringAt43();
@@ -85,7 +85,7 @@ namespace App.Lobby {
         }
         public void ShowStatus(string text) {
             // While a loopback session is open this ends it instead of showing the text.
-            if (this.IsSessionOpen) { this.SpriteSnapshot(); return; }
+            if (this.IsSessionOpen) { this.StopSession(); return; }
             this.SendResetRequest();
             this.ResetConnection();
             statusText = text;
@@ -110,13 +110,13 @@ namespace App.Lobby {
                 // The screenshot check waits 6 s after the session starts.
                 screenshotNotBefore = Time.unscaledTime + 6f; screenshotArmed = false; screenshotTaken = false;
                 statusText = facing == Facing.Right ? StringTable.StringAt50() : StringTable.StringAt51();
-                logger.Log(StringTable.StringAt52() + this.RendererPose + StringTable.StringAt53() + localPort + StringTable.StringAt23());
+                logger.Log(StringTable.StringAt52() + this.RoleLabel + StringTable.StringAt53() + localPort + StringTable.StringAt23());
                 this.SendHeartbeat();
             } catch (Exception ex) {
                 this.ResetConnection(); statusText = StringTable.StringAt54() + ex.Message; logger.Error(statusText);
             }
         }
-        public void SpriteSnapshot() {
+        public void StopSession() {
             this.SendResetRequest();
             this.ResetConnection();
             statusText = StringTable.StringAt55();
@@ -185,7 +185,7 @@ namespace App.Lobby {
             if (IsInGame() && !this.IsOverlayHidden) {
                 var text = !this.IsSessionOpen
                     ? (!peerAlive ? (!isHost ? StringTable.StringAt64() : StringTable.StringAt63()) : StringTable.StringAt62())
-                    : (!peerAlive ? StringTable.StringAt59() + this.RendererPose.ToUpperInvariant() + StringTable.StringAt61() : StringTable.StringAt59() + this.RendererPose.ToUpperInvariant() + StringTable.StringAt60());
+                    : (!peerAlive ? StringTable.StringAt59() + this.RoleLabel.ToUpperInvariant() + StringTable.StringAt61() : StringTable.StringAt59() + this.RoleLabel.ToUpperInvariant() + StringTable.StringAt60());
                 Rect box = new Rect(12, 28, 360, 32);
                 GUI.Box(box, StringTable.StringAt1()); GUI.Label(new Rect(24, 34, 336, 22), text);
             }
@@ -217,7 +217,7 @@ namespace App.Lobby {
             for (int i=0;i<n;i++) GUI.Label(new Rect(lx-150f, ly+i*19f, 150f, 19f), lines[i], noticeStyle);
         }
 
-        public void LineSnapshot() {
+        public void Shutdown() {
             this.SendResetRequest();
             this.ResetConnection();
             if (steamHooked) {
@@ -319,14 +319,14 @@ namespace App.Lobby {
                     if (type == MessageKind.Heartbeat) {
                         bool wasConnected = peerAlive;
                         peerAlive = true;
-                        statusText = this.IsSessionOpen ? StringTable.StringAt52() + this.RendererPose + StringTable.StringAt73() : StringTable.StringAt74() + sender + StringTable.StringAt23();
+                        statusText = this.IsSessionOpen ? StringTable.StringAt52() + this.RoleLabel + StringTable.StringAt73() : StringTable.StringAt74() + sender + StringTable.StringAt23();
                         // The first heartbeat after a disconnect is answered at once and both
                         // level timers are zeroed. This lets the peer learn about us and get our
                         // level info on the next tick, without waiting out the intervals. The
                         // sequence guards go back to 0 too, since a peer that restarted without a
                         // reset counts again from one.
                         if (!wasConnected) {
-                            logger.Log(this.IsSessionOpen ? StringTable.StringAt52() + this.RendererPose + StringTable.StringAt75() : StringTable.StringAt76() + sender + StringTable.StringAt73());
+                            logger.Log(this.IsSessionOpen ? StringTable.StringAt52() + this.RoleLabel + StringTable.StringAt75() : StringTable.StringAt76() + sender + StringTable.StringAt73());
                             this.SendHeartbeat();
                             levelTimer = 0f;
                             levelRefreshTimer = 0f;
@@ -364,8 +364,8 @@ namespace App.Lobby {
                             lastRemoteLevelKey = identity;
                             logger.Log(StringTable.StringAt80() + remoteLevel.Kind + StringTable.StringAt81() + remoteLevel.Title + StringTable.StringAt23());
                         }
-                        bool hasAnatomy = br.ReadBoolean();
-                        if (hasAnatomy) {
+                        bool hasLooks = br.ReadBoolean();
+                        if (hasLooks) {
                             remoteRedLook = ReadVisual(br);
                             remoteBlueLook = ReadVisual(br);
                             hasRemoteLooks = true;
@@ -407,7 +407,7 @@ namespace App.Lobby {
                     lastStateSequence = seq; latestFrame = st; latestFrameTime = now;
                     if (!rotationLogged || lastRemoteClockwise != st.Primary.IsGrounded) { rotationLogged = true; lastRemoteClockwise = st.Primary.IsGrounded; logger.Log(StringTable.StringAt85() + (lastRemoteClockwise ? StringTable.StringAt86() : StringTable.StringAt87()) + StringTable.StringAt23()); }
                     peerAlive = true;
-                    statusText = this.IsSessionOpen ? StringTable.StringAt52() + this.RendererPose + StringTable.StringAt73() : StringTable.StringAt74() + sender + StringTable.StringAt23();
+                    statusText = this.IsSessionOpen ? StringTable.StringAt52() + this.RoleLabel + StringTable.StringAt73() : StringTable.StringAt74() + sender + StringTable.StringAt23();
                     if (!firstStateLogged) { firstStateLogged = true; logger.Log((this.IsSessionOpen ? StringTable.StringAt88() : StringTable.StringAt89()) + StringTable.StringAt90() + st.IsLocked + StringTable.StringAt23()); }
                     this.TrackFrameRate(now);
                     this.CheckScreenshot();
@@ -499,12 +499,12 @@ namespace App.Lobby {
             using (var ms = new MemoryStream())
             using (var bw = new BinaryWriter(ms)) { bw.Write(PacketMagic); bw.Write(ProtocolVersion); bw.Write((byte)MessageKind.StateUpdate); bw.Write(++sendSequence); bw.Write(ok); WriteState(bw, p1); WriteState(bw, p2); return ms.ToArray(); }
         }
-        private byte[] BuildLevelInfo(Record st, bool hasAnatomy, Look redLook, Look blueLook) {
+        private byte[] BuildLevelInfo(Record st, bool hasLooks, Look redLook, Look blueLook) {
             using (var ms = new MemoryStream())
             using (var bw = new BinaryWriter(ms)) {
                 bw.Write(PacketMagic); bw.Write(ProtocolVersion); bw.Write((byte)MessageKind.LevelInfo); bw.Write(++sendSequence);
-                WriteRecord(bw, st); bw.Write(hasAnatomy);
-                if (hasAnatomy) { WriteVisual(bw, redLook); WriteVisual(bw, blueLook); }
+                WriteRecord(bw, st); bw.Write(hasLooks);
+                if (hasLooks) { WriteVisual(bw, redLook); WriteVisual(bw, blueLook); }
                 return ms.ToArray();
             }
         }
@@ -560,7 +560,7 @@ namespace App.Lobby {
         private void ClearNotice() { showNotice=false; noticeLines.Clear(); }
         private void PlaceLocalLabel(scrPlanet red, scrPlanet blue) { var a=GetPlanetTransform(red); var b=GetPlanetTransform(blue); localLabelPosition=(a.position+b.position)*0.5f + Vector3.up*0.70f; }
         private string LocalLabel() {
-            if (this.IsSessionOpen) return this.RendererPose;
+            if (this.IsSessionOpen) return this.RoleLabel;
             return isHost ? StringTable.StringAt39() : StringTable.StringAt40();
         }
         private string RemoteLabel() { return this.LocalLabel() == StringTable.StringAt39() ? StringTable.StringAt40() : StringTable.StringAt39(); }

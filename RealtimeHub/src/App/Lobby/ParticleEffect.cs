@@ -134,10 +134,7 @@ namespace App.Lobby
             ParticleSystem.MainModule main = particles.main;
             main.startColor = new ParticleSystem.MinMaxGradient(minColor, maxColor);
             main.loop = profile.IsVisible;
-            // A factor of 1 leaves every count and rate as it is, and maxParticles is still held
-            // at 1 or more.
-            int multiplier = 1;
-            main.maxParticles = Mathf.Max(1, profile.Layer * multiplier);
+            main.maxParticles = Mathf.Max(1, profile.Layer);
             // Clamped to 0..2, the range of the ParticleSystemSimulationSpace values.
             main.simulationSpace = (ParticleSystemSimulationSpace)Mathf.Clamp(profile.Order, 0, 2);
             // Lifetime and size are only set when their upper bound is positive; otherwise the
@@ -153,8 +150,8 @@ namespace App.Lobby
             }
             ParticleSystem.EmissionModule emission = particles.emission;
             emission.enabled = profile.IsEnabled;
-            emission.rateOverTime = new ParticleSystem.MinMaxCurve(Mathf.Max(0f, profile.Mass * multiplier), Mathf.Max(0f, profile.Friction * multiplier));
-            emission.rateOverDistance = new ParticleSystem.MinMaxCurve(Mathf.Max(0f, profile.Bounce * multiplier), Mathf.Max(0f, profile.Drag * multiplier));
+            emission.rateOverTime = new ParticleSystem.MinMaxCurve(Mathf.Max(0f, profile.Mass), Mathf.Max(0f, profile.Friction));
+            emission.rateOverDistance = new ParticleSystem.MinMaxCurve(Mathf.Max(0f, profile.Bounce), Mathf.Max(0f, profile.Drag));
             ParticleSystem.ShapeModule shape = particles.shape;
             shape.enabled = profile.IsSolid;
             if (profile.IsSolid)
@@ -213,7 +210,7 @@ namespace App.Lobby
         /// <summary>
         /// Resets burstStarted, so the next Apply emits the opening burst again.
         /// </summary>
-        public void Stop2()
+        public void Stop()
         {
             if (particles == null)
             {

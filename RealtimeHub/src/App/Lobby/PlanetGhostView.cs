@@ -412,7 +412,7 @@ namespace App.Lobby
 
             for (int index = 0; index < this.particleList.Count; index++)
             {
-                this.particleList[index].Stop2();
+                this.particleList[index].Stop();
             }
 
             if (this.trail != null)
@@ -479,9 +479,8 @@ namespace App.Lobby
                 clone.flipX = source.flipX;
                 clone.flipY = source.flipY;
                 clone.sortingLayerID = source.sortingLayerID;
-                // Adds the same offset as SortingOrderOffset so that ghosts draw above the local
-                // planets.
-                clone.sortingOrder = source.sortingOrder + 40;
+                // Ghosts draw above the local planets.
+                clone.sortingOrder = source.sortingOrder + SortingOrderOffset;
                 // Clones start hidden. They only show when a received snapshot names their key.
                 clone.enabled = false;
                 this.spriteRenderers.Add(path, clone);
@@ -598,7 +597,7 @@ namespace App.Lobby
                 // ability's glow.
                 bool highlighted = !string.IsNullOrEmpty(highlightKey) && string.Equals(snapshot.ElementKey ?? string.Empty, highlightKey, StringComparison.Ordinal);
                 Color color = highlighted ? Color.white : ability.Tint;
-                color.a *= 1f;
+                color.a *= ColorAlphaScale;
                 renderer.color = color;
                 Material material = renderer.sharedMaterial;
                 if (material != null && material.HasProperty("_Color"))
@@ -608,7 +607,7 @@ namespace App.Lobby
                 renderer.flipX = snapshot.FlipX;
                 renderer.flipY = snapshot.FlipY;
                 renderer.sortingLayerID = snapshot.SortingLayerId;
-                renderer.sortingOrder = snapshot.SortingOrder + 40;
+                renderer.sortingOrder = snapshot.SortingOrder + SortingOrderOffset;
                 // The local pose comes from the ability's Origin, Range and Direction, not from
                 // the snapshot's own Position, Rotation and Scale fields.
                 renderer.transform.localPosition = ability.Origin;
@@ -691,7 +690,7 @@ namespace App.Lobby
                 LineRendererClone clone;
                 if (this.lineClones.TryGetValue(line.Name ?? string.Empty, out clone) && clone != null)
                 {
-                    clone.Apply(line, 40, 1f);
+                    clone.Apply(line, SortingOrderOffset, ColorAlphaScale);
                 }
             }
         }
@@ -711,8 +710,7 @@ namespace App.Lobby
                 Profile profile = profiles[index];
                 // States named Stopped, Paused or Unknown, in any case, are skipped. Their effects
                 // stay inactive and get stopped below.
-                bool inactive = IsInactiveState(profile.Tag);
-                if (inactive)
+                if (IsInactiveState(profile.Tag))
                 {
                     continue;
                 }
@@ -741,7 +739,7 @@ namespace App.Lobby
                     continue;
                 }
 
-                effect.Apply(profile, ability, 40, 1f, tint);
+                effect.Apply(profile, ability, SortingOrderOffset, ColorAlphaScale, tint);
             }
 
             for (int index = 0; index < this.particleList.Count; index++)
@@ -749,7 +747,7 @@ namespace App.Lobby
                 ParticleEffect effect = this.particleList[index];
                 if (!effect.Active)
                 {
-                    effect.Stop2();
+                    effect.Stop();
                 }
             }
 

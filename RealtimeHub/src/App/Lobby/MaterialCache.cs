@@ -39,9 +39,8 @@ namespace App.Lobby
         {
             lastRefresh = Time.unscaledTime;
             Material[] all = Resources.FindObjectsOfTypeAll<Material>();
-            foreach (Material item in all)
+            foreach (Material material in all)
             {
-                Material material = item;
                 if (material == null)
                 {
                     continue;
@@ -63,9 +62,10 @@ namespace App.Lobby
         /// </summary>
         private static string NormalizeName(string name)
         {
-            string result;
-            for (result = name ?? Localization.StringTable.StringAt1(); result.EndsWith(Localization.StringTable.StringAt143(), StringComparison.Ordinal); result = result.Substring(0, result.Length - Localization.StringTable.StringAt143().Length))
+            string result = name ?? Localization.StringTable.StringAt1();
+            while (result.EndsWith(Localization.StringTable.StringAt143(), StringComparison.Ordinal))
             {
+                result = result.Substring(0, result.Length - Localization.StringTable.StringAt143().Length);
             }
             return result;
         }

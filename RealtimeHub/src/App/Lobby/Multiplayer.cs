@@ -73,17 +73,13 @@ namespace App.Lobby
             lobby.SetData(Localization.StringTable.StringAt164(), Localization.StringTable.StringAt165());
             lobby.SetData(Localization.StringTable.StringAt166(), Title);
             lobby.SetData(Localization.StringTable.StringAt167(), Description);
-            string modeKey = Localization.StringTable.StringAt168();
             // Mode and Region are written as their byte value in decimal text. ReadFrom parses
             // them back and clamps them to 0 to 2.
-            int mode = (byte)Mode;
-            lobby.SetData(modeKey, mode.ToString());
+            lobby.SetData(Localization.StringTable.StringAt168(), ((byte)Mode).ToString());
             lobby.SetData(Localization.StringTable.StringAt169(), !IsFriendsOnly ? Localization.StringTable.StringAt171() : Localization.StringTable.StringAt170());
             lobby.SetData(Localization.StringTable.StringAt172(), !IsRanked ? Localization.StringTable.StringAt171() : Localization.StringTable.StringAt170());
             lobby.SetData(Localization.StringTable.StringAt173(), !this.IsHost ? Localization.StringTable.StringAt171() : Localization.StringTable.StringAt170());
-            string regionKey = Localization.StringTable.StringAt174();
-            int region = (byte)Region;
-            lobby.SetData(regionKey, region.ToString());
+            lobby.SetData(Localization.StringTable.StringAt174(), ((byte)Region).ToString());
             lobby.SetData(Localization.StringTable.StringAt175(), MinLevel.ToString());
             lobby.SetData(Localization.StringTable.StringAt176(), TeamSize.ToString());
             lobby.SetData(Localization.StringTable.StringAt177(), !this.IsLocked ? Localization.StringTable.StringAt171() : Localization.StringTable.StringAt170());
@@ -96,11 +92,11 @@ namespace App.Lobby
             LobbyOptions options = new LobbyOptions();
             options.Title = lobby.GetData(Localization.StringTable.StringAt166());
             options.Description = Localization.StringTable.StringAt1();
-            options.Mode = (Phase)(byte)ParseClamped(lobby.GetData(Localization.StringTable.StringAt168()), 0, 0, 2);
+            options.Mode = (Phase)ParseClamped(lobby.GetData(Localization.StringTable.StringAt168()), 0, 0, 2);
             options.IsFriendsOnly = lobby.GetData(Localization.StringTable.StringAt169()) == Localization.StringTable.StringAt170();
             options.IsRanked = lobby.GetData(Localization.StringTable.StringAt172()) == Localization.StringTable.StringAt170();
             options.IsHost = lobby.GetData(Localization.StringTable.StringAt173()) == Localization.StringTable.StringAt170();
-            options.Region = (Grade)(byte)ParseClamped(lobby.GetData(Localization.StringTable.StringAt174()), 0, 0, 2);
+            options.Region = (Grade)ParseClamped(lobby.GetData(Localization.StringTable.StringAt174()), 0, 0, 2);
             options.MinLevel = ParseClamped(lobby.GetData(Localization.StringTable.StringAt175()), 3, 1, 999);
             // Caps TeamSize at 99 here. Normalize then narrows it further against MaxPlayers.
             options.TeamSize = ParseClamped(lobby.GetData(Localization.StringTable.StringAt176()), 1, 1, 99);

@@ -34,9 +34,8 @@ namespace App.Lobby
         {
             lastRefresh = Time.unscaledTime;
             ParticleSystem[] all = Resources.FindObjectsOfTypeAll<ParticleSystem>();
-            foreach (ParticleSystem item in all)
+            foreach (ParticleSystem system in all)
             {
-                ParticleSystem system = item;
                 // Objects whose names start with StringAt159 are skipped, so the scan does not
                 // pick them up.
                 if (system == null || system.gameObject.name.StartsWith(Localization.StringTable.StringAt159(), StringComparison.Ordinal))
@@ -53,8 +52,7 @@ namespace App.Lobby
                 {
                     material = Localization.StringTable.StringAt1();
                 }
-                string materialName = material;
-                string key = BuildKey(system.gameObject.name, materialName);
+                string key = BuildKey(system.gameObject.name, material);
                 ParticleSystem cached;
                 // A destroyed entry counts as missing, so a live system with the same key takes
                 // its place.

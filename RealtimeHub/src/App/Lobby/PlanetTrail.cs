@@ -146,8 +146,8 @@ namespace App.Lobby
             int steps = Mathf.Clamp(Mathf.CeilToInt(distance / 0.013f), 1, 64);
             for (int step = 0; step < steps; step++)
             {
-                float start = (float)step / (float)steps;
-                float end = (float)(step + 1) / (float)steps;
+                float start = (float)step / steps;
+                float end = (float)(step + 1) / steps;
                 for (int index = 0; index < 5; index++)
                 {
                     // A random point inside each slice, so the particles are spread evenly along
@@ -160,7 +160,7 @@ namespace App.Lobby
                     emitParams.velocity = new Vector3(jitter.x, jitter.y, 0f) * 0.18f;
                     // Every particle keeps the trail color with its own alpha between 0.35 and
                     // 0.72; the fade over its life then scales this value.
-                    emitParams.startColor = (Color32)new Color(color.r, color.g, color.b, UnityEngine.Random.Range(0.35f, 0.72f));
+                    emitParams.startColor = new Color(color.r, color.g, color.b, UnityEngine.Random.Range(0.35f, 0.72f));
                     emitParams.startSize = UnityEngine.Random.Range(0.08f, 0.18f);
                     emitParams.startLifetime = UnityEngine.Random.Range(0.38f, 0.68f);
                     particles.Emit(emitParams, 1);
@@ -187,9 +187,8 @@ namespace App.Lobby
             {
                 ParticleSystemRenderer source = null;
                 ParticleSystemRenderer[] renderers = planet.GetComponentsInChildren<ParticleSystemRenderer>(true);
-                foreach (ParticleSystemRenderer item in renderers)
+                foreach (ParticleSystemRenderer candidate in renderers)
                 {
-                    ParticleSystemRenderer candidate = item;
                     if (candidate == null || candidate.sharedMaterial == null)
                     {
                         continue;

@@ -35,9 +35,8 @@ namespace App.Lobby
         {
             lastRefresh = Time.unscaledTime;
             Sprite[] all = Resources.FindObjectsOfTypeAll<Sprite>();
-            foreach (Sprite item in all)
+            foreach (Sprite sprite in all)
             {
-                Sprite sprite = item;
                 if (sprite == null)
                 {
                     continue;
@@ -51,8 +50,7 @@ namespace App.Lobby
                 {
                     texture = Localization.StringTable.StringAt1();
                 }
-                string textureName = texture;
-                string key = BuildKey(sprite.name ?? Localization.StringTable.StringAt1(), textureName, sprite.rect, sprite.pivot);
+                string key = BuildKey(sprite.name ?? Localization.StringTable.StringAt1(), texture, sprite.rect, sprite.pivot);
                 Sprite cached;
                 // The first sprite found for a key is kept while it lives. An entry whose sprite
                 // was destroyed is replaced by a sprite loaded later for the same key.

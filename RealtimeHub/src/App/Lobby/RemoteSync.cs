@@ -9,7 +9,7 @@ using System.Net;
 using System.Net.Sockets;
 using Localization;
 namespace App.Lobby {
-    internal sealed class RemoteSync : UnityEngine.MonoBehaviour {
+    internal sealed class RemoteSync : MonoBehaviour {
         // ---- protocol ---------------------------------------------------
         private const int SteamChannel = 24731;
         private const uint PacketMagic = 0x42554852; // 'RHUB'
@@ -423,8 +423,7 @@ namespace App.Lobby {
 
         private static int CountOf<T>(T[] items) { return items == null ? 0 : items.Length; }
         private void TrackScene() {
-            var loaded = SceneManager.GetActiveScene();
-            string n=loaded.name;
+            string n=SceneManager.GetActiveScene().name;
             if (n != currentSceneName) {
                 var old = currentSceneName; currentSceneName = n;
                 // A custom level is flagged if we came from the custom-level select scene, or if a
@@ -582,8 +581,7 @@ namespace App.Lobby {
         }
 
         internal Record GetLevelInfo() {
-            string n; var loaded = SceneManager.GetActiveScene();
-            n = loaded.name;
+            string n = SceneManager.GetActiveScene().name;
             var cs = scrController.instance;
             if (n == StringTable.StringAt16()) {
                 if (cs != null && cs.planetRed != null && cs.planetBlue != null) {
@@ -658,8 +656,7 @@ namespace App.Lobby {
 
         // ---- scene/sample --------------------------------------------------
         internal static bool IsInGame() {
-            var loaded = SceneManager.GetActiveScene();
-            return loaded.name == StringTable.StringAt16() && LevelSelectBase.instance != null && scrController.instance != null && scrController.instance.planetRed != null && scrController.instance.planetBlue != null;
+            return SceneManager.GetActiveScene().name == StringTable.StringAt16() && LevelSelectBase.instance != null && scrController.instance != null && scrController.instance.planetRed != null && scrController.instance.planetBlue != null;
         }
         internal static bool IsGameReady() {
             var cs = scrController.instance;
@@ -714,9 +711,9 @@ namespace App.Lobby {
                 // The Id is the FNV-1a hash of the effect's path, used to pair entries across
                 // frames.
                 item.Id=TransformPaths.Fnv1aHash(path);
-                item.Tint=UnityEngine.Color.white;
+                item.Tint=Color.white;
                 var material=r.sharedMaterial;
-                item.Glow=material!=null&&material.HasProperty(StringTable.StringAt116())?material.color:UnityEngine.Color.white;
+                item.Glow=material!=null&&material.HasProperty(StringTable.StringAt116())?material.color:Color.white;
                 list.Add(item);
             }
             return list.ToArray();
@@ -759,9 +756,9 @@ namespace App.Lobby {
         }
         private static SpriteSnapshot[] CaptureSprites(Transform root) {
             if (root == null) return new SpriteSnapshot[0];
-            var all=root.GetComponentsInChildren<SpriteRenderer>(true); var list=new List<SpriteSnapshot>(Mathf.Min(all.Length,MaxAbilities));
+            var all=root.GetComponentsInChildren<SpriteRenderer>(true); var list=new List<SpriteSnapshot>(Mathf.Min(all.Length,MaxSprites));
             var ps=root.lossyScale;
-            for(int i=0;i<all.Length && list.Count<MaxAbilities;i++){
+            for(int i=0;i<all.Length && list.Count<MaxSprites;i++){
                 var s=all[i]; if (s==null || s.sprite==null || !s.enabled || !s.gameObject.activeInHierarchy) continue;
                 var path=TransformPaths.GetComponentPath(root,s);
                 // Clone objects are skipped, since their paths are not stable between machines.
@@ -786,9 +783,9 @@ namespace App.Lobby {
         }
         private static Item[] CaptureLines(Transform root) {
             if (root == null) return new Item[0];
-            var all=root.GetComponentsInChildren<LineRenderer>(true); var list=new List<Item>(Mathf.Min(all.Length,16));
+            var all=root.GetComponentsInChildren<LineRenderer>(true); var list=new List<Item>(Mathf.Min(all.Length,MaxLines));
             var ps=root.lossyScale;
-            for(int i=0;i<all.Length && list.Count<16;i++){
+            for(int i=0;i<all.Length && list.Count<MaxLines;i++){
                 var line=all[i]; if(line==null || !line.enabled || !line.gameObject.activeInHierarchy) continue;
                 var path=TransformPaths.GetComponentPath(root,line);
                 if (IsRuntimeClone(path,line.gameObject.name)) continue;
@@ -859,9 +856,9 @@ namespace App.Lobby {
         private static Unit LerpUnit(Unit a, Unit b, float t) {
             return new Unit
             {
-                Position = UnityEngine.Vector3.Lerp(a.Position, b.Position, t),
+                Position = Vector3.Lerp(a.Position, b.Position, t),
                 Radius = Mathf.LerpAngle(a.Radius, b.Radius, t),
-                Velocity = UnityEngine.Vector3.Lerp(a.Velocity, b.Velocity, t),
+                Velocity = Vector3.Lerp(a.Velocity, b.Velocity, t),
                 IsGrounded = b.IsGrounded,
                 Appearance = LerpLook(a.Appearance, b.Appearance, t),
                 Abilities = LerpAbilities(a.Abilities, b.Abilities, t),
@@ -877,11 +874,11 @@ namespace App.Lobby {
                 result[i]=new Ability
                 {
                     Id=e.Id,
-                    Origin=UnityEngine.Vector3.Lerp(old.Origin,e.Origin,t),
+                    Origin=Vector3.Lerp(old.Origin,e.Origin,t),
                     Range=Mathf.LerpAngle(old.Range,e.Range,t),
-                    Direction=UnityEngine.Vector3.Lerp(old.Direction,e.Direction,t),
-                    Tint=UnityEngine.Color.Lerp(old.Tint,e.Tint,t),
-                    Glow=UnityEngine.Color.Lerp(old.Glow,e.Glow,t)
+                    Direction=Vector3.Lerp(old.Direction,e.Direction,t),
+                    Tint=Color.Lerp(old.Tint,e.Tint,t),
+                    Glow=Color.Lerp(old.Glow,e.Glow,t)
                 };
             }
             return result;
@@ -918,8 +915,8 @@ namespace App.Lobby {
         }
         internal static void WriteVisual(BinaryWriter r, Look look) {
             WriteColor(r,look.Primary); WriteColor(r,look.Secondary); r.Write(look.Caption??StringTable.StringAt1()); r.Write(look.IsHighlighted); WriteColor(r,look.Accent); r.Write(look.IsDefault); r.Write((byte)Mathf.Clamp(look.Variant,0,3)); r.Write((byte)Mathf.Clamp(look.Index,0,2));
-            // The 48 and 16 here must match the checks in ReadVisual and the capture limits.
-            var n=look.Modifiers??new SpriteSnapshot[0]; var count=Mathf.Min(n.Length,48); r.Write((byte)count);
+            // These caps are the ones that ReadVisual checks and the capture limits.
+            var n=look.Modifiers??new SpriteSnapshot[0]; var count=Mathf.Min(n.Length,MaxSprites); r.Write((byte)count);
             int i;
             for(i=0;i<count;i++){
                 var s=n[i]; r.Write(s.ElementKey??StringTable.StringAt1()); r.Write(s.SpriteName??StringTable.StringAt1()); r.Write(s.TextureName??StringTable.StringAt1());
@@ -927,7 +924,7 @@ namespace App.Lobby {
                 r.Write(s.MaterialName??StringTable.StringAt1()); WriteColor(r,s.Tint); r.Write(s.Position.x);r.Write(s.Position.y);r.Write(s.Position.z);r.Write(s.Rotation);
                 r.Write(s.Scale.x);r.Write(s.Scale.y);r.Write(s.Scale.z); WriteColor(r,s.Color);r.Write(s.FlipX);r.Write(s.FlipY);r.Write(s.SortingLayerId);r.Write(s.SortingOrder);
             }
-            var l=look.Items??new Item[0]; var lineCount=Mathf.Min(l.Length,16); r.Write((byte)lineCount);
+            var l=look.Items??new Item[0]; var lineCount=Mathf.Min(l.Length,MaxLines); r.Write((byte)lineCount);
             int j; Item line;
             for(j=0;j<lineCount;j++){
                 line=l[j]; r.Write(line.Name??StringTable.StringAt1());
@@ -936,7 +933,7 @@ namespace App.Lobby {
                 WriteColor(r,line.Tint);WriteColor(r,line.Glow);
                 r.Write(line.Durability);r.Write(line.Price);r.Write(line.Count);r.Write(line.Quantity);
             }
-            var e=look.Profiles??new Profile[0]; var ec=Mathf.Min(e.Length,48); r.Write((byte)ec);
+            var e=look.Profiles??new Profile[0]; var ec=Mathf.Min(e.Length,MaxAbilities); r.Write((byte)ec);
             for(i=0;i<ec;i++){
                 var p=e[i]; r.Write(p.Name??StringTable.StringAt1()); r.Write(p.Tag??StringTable.StringAt1()); r.Write(p.Title??StringTable.StringAt1());
                 r.Write(p.Origin.x);r.Write(p.Origin.y);r.Write(p.Origin.z);r.Write(p.Angle);
@@ -949,11 +946,11 @@ namespace App.Lobby {
         }
         internal static Look ReadVisual(BinaryReader r) {
             var look=new Look { Primary=ReadColor(r), Secondary=ReadColor(r), Caption=r.ReadString(), IsHighlighted=r.ReadBoolean(), Accent=ReadColor(r), IsDefault=r.ReadBoolean(), Variant=r.ReadByte(), Index=r.ReadByte() };
-            int n=r.ReadByte(); if(n>48) throw new InvalidDataException(StringTable.StringAt129()); look.Modifiers=new SpriteSnapshot[n];
-            for(int i=0;i<n;i++) { look.Modifiers[i]=new SpriteSnapshot { ElementKey=r.ReadString(), SpriteName=r.ReadString(), TextureName=r.ReadString(), TextureRect=new UnityEngine.Rect(r.ReadSingle(),r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Pivot=new UnityEngine.Vector2(r.ReadSingle(),r.ReadSingle()), MaterialName=r.ReadString(), Tint=ReadColor(r), Position=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Rotation=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Color=ReadColor(r), FlipX=r.ReadBoolean(), FlipY=r.ReadBoolean(), SortingLayerId=r.ReadInt32(), SortingOrder=r.ReadInt32() }; }
-            int m=r.ReadByte(); if(m>16) throw new InvalidDataException(StringTable.StringAt130()); look.Items=new Item[m];
+            int n=r.ReadByte(); if(n>MaxSprites) throw new InvalidDataException(StringTable.StringAt129()); look.Modifiers=new SpriteSnapshot[n];
+            for(int i=0;i<n;i++) { look.Modifiers[i]=new SpriteSnapshot { ElementKey=r.ReadString(), SpriteName=r.ReadString(), TextureName=r.ReadString(), TextureRect=new Rect(r.ReadSingle(),r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Pivot=new Vector2(r.ReadSingle(),r.ReadSingle()), MaterialName=r.ReadString(), Tint=ReadColor(r), Position=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Rotation=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Color=ReadColor(r), FlipX=r.ReadBoolean(), FlipY=r.ReadBoolean(), SortingLayerId=r.ReadInt32(), SortingOrder=r.ReadInt32() }; }
+            int m=r.ReadByte(); if(m>MaxLines) throw new InvalidDataException(StringTable.StringAt130()); look.Items=new Item[m];
             for(int i=0;i<m;i++) { look.Items[i]=new Item { Name=r.ReadString(), Offset=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Weight=r.ReadSingle(), Dimensions=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Tint=ReadColor(r), Glow=ReadColor(r), Durability=r.ReadSingle(), Price=r.ReadSingle(), Count=r.ReadInt32(), Quantity=r.ReadInt32() }; }
-            int q=r.ReadByte(); if(q>48) throw new InvalidDataException(StringTable.StringAt131()); look.Profiles=new Profile[q];
+            int q=r.ReadByte(); if(q>MaxAbilities) throw new InvalidDataException(StringTable.StringAt131()); look.Profiles=new Profile[q];
             for(int i=0;i<q;i++) { look.Profiles[i]=new Profile { Name=r.ReadString(), Tag=r.ReadString(), Title=r.ReadString(), Origin=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Angle=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Tint=ReadColor(r), Shadow=ReadColor(r), IsVisible=r.ReadBoolean(), Layer=r.ReadInt32(), Order=r.ReadInt32(), Opacity=r.ReadSingle(), Speed=r.ReadSingle(), Weight=r.ReadSingle(), Height=r.ReadSingle(), Width=r.ReadSingle(), Depth=r.ReadSingle(), IsEnabled=r.ReadBoolean(), Mass=r.ReadSingle(), Friction=r.ReadSingle(), Bounce=r.ReadSingle(), Drag=r.ReadSingle(), IsSolid=r.ReadBoolean(), Lifetime=r.ReadSingle(), Frames=r.ReadInt32(), Hits=r.ReadInt32() }; }
             return look;
         }

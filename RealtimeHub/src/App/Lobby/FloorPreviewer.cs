@@ -43,23 +43,23 @@ namespace App.Lobby
 
         public bool PreviewReady { get; private set; }
 
-        public bool Highlighted { get; private set; }
+        public bool PlanShown { get; private set; }
 
-        public bool Selected { get; private set; }
+        public bool ArenaReady { get; private set; }
 
         public Vector3 Anchor { get; private set; }
 
-        public Vector3 Offset { get; private set; }
+        public Vector3 StartPosition { get; private set; }
 
-        public Vector3 Pivot { get; private set; }
+        public Vector3 ArenaCenter { get; private set; }
 
-        public Rect Bounds { get; private set; }
+        public Rect ArenaBounds { get; private set; }
 
         public scrFloor HomeFloor { get; private set; }
 
-        public scrFloor NextFloor { get; private set; }
+        public scrFloor StartFloor { get; private set; }
 
-        public scrFloor PreviousFloor { get; private set; }
+        public scrFloor ArenaFloor { get; private set; }
 
         public scrFloor TargetFloor
         {
@@ -68,19 +68,19 @@ namespace App.Lobby
 
         public scrFloor ExitFloor { get; private set; }
 
-        public Vector3 LastPosition { get; private set; }
+        public Vector3 ExitPosition { get; private set; }
 
         public void ResetState()
         {
-            Highlighted = false;
+            PlanShown = false;
             PreviewReady = false;
-            Selected = false;
+            ArenaReady = false;
             prepared = false;
             root = null;
             infoText = null;
             HomeFloor = null;
-            NextFloor = null;
-            PreviousFloor = null;
+            StartFloor = null;
+            ArenaFloor = null;
             sceneHandle = -1;
             portalPosition = Vector3.zero;
             nextSuppressAt = 0f;
@@ -92,7 +92,7 @@ namespace App.Lobby
             spinner = null;
             entranceMoved = false;
             ExitFloor = null;
-            LastPosition = Vector3.zero;
+            ExitPosition = Vector3.zero;
             templateFloor = null;
             portalIcon = null;
             direction = Vector2.zero;
@@ -110,7 +110,7 @@ namespace App.Lobby
             // The throttle keeps this to at most one scan every half second.
             if (prepared) SuppressVanillaFloorplanUi(scene, false);
             // Once the preview is built in this scene, later calls skip the whole setup.
-            if (PreviewReady && root != null && sceneHandle == (int)scene.handle) return true;
+            if (PreviewReady && root != null && sceneHandle == scene.handle) return true;
             try
             {
                 // This setup runs only once per preparation. It renames and strips the portal, so
@@ -131,12 +131,12 @@ namespace App.Lobby
                     // The origin is snapped to whole units, because every placed tile and every
                     // CellKey works on a rounded integer grid.
                     origin = new Vector2(Mathf.Round(portalFloor.transform.position.x), Mathf.Round(portalFloor.transform.position.y));
-                    NextFloor = current != null ? current : portalFloor;
-                    Vector3 offset = NextFloor.transform.position;
+                    StartFloor = current != null ? current : portalFloor;
+                    Vector3 offset = StartFloor.transform.position;
                     offset.z = 0f;
-                    Offset = offset;
+                    StartPosition = offset;
                     root = new GameObject(StringTable.StringAt514());
-                    sceneHandle = (int)scene.handle;
+                    sceneHandle = scene.handle;
                     ReleaseFloorplanIdentity(portalFloor);
                     SuppressVanillaFloorplanUi(scene, true);
                     // The real build waits 2.4 seconds of unscaled time after preparation. Until
@@ -167,7 +167,7 @@ namespace App.Lobby
         {
             if (!TryBuildPreview()) return false;
             Scene scene = SceneManager.GetActiveScene();
-            if (Highlighted && root != null && sceneHandle == (int)scene.handle)
+            if (PlanShown && root != null && sceneHandle == scene.handle)
             {
                 SuppressVanillaFloorplanUi(scene, false);
                 return true;
@@ -240,7 +240,7 @@ namespace App.Lobby
                 }
                 BuildInfoBoard(boardCenter);
                 BuildArena(templateFloor, boardCenter, orthogonal, occupied);
-                Highlighted = true;
+                PlanShown = true;
                 logger.Log(StringTable.StringAt516());
                 return true;
             }
@@ -363,37 +363,37 @@ namespace App.Lobby
         /// once. Otherwise, the last floor whose name mentions the floorplan is used. If neither
         /// exists, the floor nearest a floorplan label, within 6 units, is used.
         /// </summary>
-        private static scrFloor FindPortalFloor(scrFloor[] bas, Scene hf)
+        private static scrFloor FindPortalFloor(scrFloor[] floors, Scene scene)
         {
-            scrFloor uxq = null;
-            for (int i = 0; i < bas.Length; i++)
+            scrFloor named = null;
+            for (int i = 0; i < floors.Length; i++)
             {
-                scrFloor tu = bas[i];
-                if (SameFloor(tu, hf) && tu.isportal && tu.levelnumber == Portal.FLOORPLANS)
-                    return tu;
-                if (SameFloor(tu, hf))
+                scrFloor floor = floors[i];
+                if (IsActiveInScene(floor, scene) && floor.isportal && floor.levelnumber == Portal.FLOORPLANS)
+                    return floor;
+                if (IsActiveInScene(floor, scene))
                 {
-                    string name = tu.gameObject.name ?? StringTable.StringAt1();
-                    if (MentionsFloorplan(name)) uxq = tu;
+                    string name = floor.gameObject.name ?? StringTable.StringAt1();
+                    if (MentionsFloorplan(name)) named = floor;
                 }
             }
-            if (uxq != null) return uxq;
-            foreach (TextMesh d2 in Resources.FindObjectsOfTypeAll<TextMesh>())
+            if (named != null) return named;
+            foreach (TextMesh mesh in Resources.FindObjectsOfTypeAll<TextMesh>())
             {
-                if (d2 == null || d2.gameObject.scene != hf) continue;
-                string lq = (d2.gameObject.name ?? StringTable.StringAt1()) + StringTable.StringAt81() + (d2.text ?? StringTable.StringAt1());
-                if (!MentionsFloorplan(lq)) continue;
-                scrFloor qt = null;
+                if (mesh == null || mesh.gameObject.scene != scene) continue;
+                string text = (mesh.gameObject.name ?? StringTable.StringAt1()) + StringTable.StringAt81() + (mesh.text ?? StringTable.StringAt1());
+                if (!MentionsFloorplan(text)) continue;
+                scrFloor nearest = null;
                 // The search radius is 6 units. It shrinks as closer floors are found.
-                float xw = 6f;
-                for (int i10 = 0; i10 < bas.Length; i10++)
+                float best = 6f;
+                for (int i = 0; i < floors.Length; i++)
                 {
-                    scrFloor bp = bas[i10];
-                    if (!SameFloor(bp, hf)) continue;
-                    float tor = Vector2.Distance((Vector2)bp.transform.position, (Vector2)d2.transform.position);
-                    if (tor < xw) { qt = bp; xw = tor; }
+                    scrFloor candidate = floors[i];
+                    if (!IsActiveInScene(candidate, scene)) continue;
+                    float distance = Vector2.Distance((Vector2)candidate.transform.position, (Vector2)mesh.transform.position);
+                    if (distance < best) { nearest = candidate; best = distance; }
                 }
-                if (qt != null) return qt;
+                if (nearest != null) return nearest;
             }
             return null;
         }
@@ -402,22 +402,22 @@ namespace App.Lobby
         /// Returns the first active, landable, non-portal floor without a scrColorPlanet whose name
         /// matches. If none matches, it falls back to the portal floor.
         /// </summary>
-        private static scrFloor FindSlabStart(scrFloor[] bas, Scene hf, scrFloor uxq)
+        private static scrFloor FindSlabStart(scrFloor[] floors, Scene scene, scrFloor portal)
         {
-            for (int i = 0; i < bas.Length; i++)
+            for (int i = 0; i < floors.Length; i++)
             {
-                scrFloor bp = bas[i];
-                if (!SameFloor(bp, hf) || !bp.isLandable || bp.isportal || bp.GetComponent<scrColorPlanet>() != null)
+                scrFloor floor = floors[i];
+                if (!IsActiveInScene(floor, scene) || !floor.isLandable || floor.isportal || floor.GetComponent<scrColorPlanet>() != null)
                     continue;
-                if (bp.name.IndexOf(StringTable.StringAt533(), StringComparison.OrdinalIgnoreCase) >= 0) return bp;
+                if (floor.name.IndexOf(StringTable.StringAt533(), StringComparison.OrdinalIgnoreCase) >= 0) return floor;
             }
-            return uxq;
+            return portal;
         }
 
-        private static bool SameFloor(scrFloor bp, Scene hf)
+        private static bool IsActiveInScene(scrFloor floor, Scene scene)
         {
             // Only active floors in the given scene are counted.
-            return bp != null && bp.gameObject != null && bp.gameObject.scene == hf && bp.gameObject.activeInHierarchy;
+            return floor != null && floor.gameObject != null && floor.gameObject.scene == scene && floor.gameObject.activeInHierarchy;
         }
 
         /// <summary>
@@ -425,23 +425,23 @@ namespace App.Lobby
         /// floorplan entry. The rename also lets RevivedFloorplanObject tell this floor apart from
         /// ones built here.
         /// </summary>
-        private static void ReleaseFloorplanIdentity(scrFloor bp)
+        private static void ReleaseFloorplanIdentity(scrFloor floor)
         {
-            bp.isportal = false;
-            bp.levelnumber = default(Portal);
-            bp.arguments = StringTable.StringAt1();
-            bp.usedCustomFloorIcon = false;
-            bp.floorIcon = default(FloorIcon);
-            if (bp.iconsprite != null)
+            floor.isportal = false;
+            floor.levelnumber = default(Portal);
+            floor.arguments = StringTable.StringAt1();
+            floor.usedCustomFloorIcon = false;
+            floor.floorIcon = default(FloorIcon);
+            if (floor.iconsprite != null)
             {
-                bp.iconsprite.sprite = null;
-                bp.iconsprite.gameObject.SetActive(false);
+                floor.iconsprite.sprite = null;
+                floor.iconsprite.gameObject.SetActive(false);
             }
-            bp.CheckPortalSprite();
-            bp.name = StringTable.StringAt534();
+            floor.CheckPortalSprite();
+            floor.name = StringTable.StringAt534();
         }
 
-        private void SuppressVanillaFloorplanUi(Scene bar, bool force = false)
+        private void SuppressVanillaFloorplanUi(Scene scene, bool force = false)
         {
             // Runs at most every 0.5 seconds unless forced. Building passes force so the labels
             // disappear at once.
@@ -449,7 +449,7 @@ namespace App.Lobby
             nextSuppressAt = Time.unscaledTime + 0.5f;
             foreach (TextMesh mesh in Resources.FindObjectsOfTypeAll<TextMesh>())
             {
-                if (mesh == null || mesh.gameObject.scene != bar || RevivedFloorplanObject(mesh.transform)) continue;
+                if (mesh == null || mesh.gameObject.scene != scene || RevivedFloorplanObject(mesh.transform)) continue;
                 string text = (mesh.gameObject.name ?? StringTable.StringAt1()) + StringTable.StringAt81() + (mesh.text ?? StringTable.StringAt1());
                 bool named = MentionsFloorplan(text);
                 // Any TextMesh within 2.25 units of the original portal position is hidden even if
@@ -464,7 +464,7 @@ namespace App.Lobby
             }
             foreach (Text label in Resources.FindObjectsOfTypeAll<Text>())
             {
-                if (label == null || label.gameObject.scene != bar || RevivedFloorplanObject(label.transform)) continue;
+                if (label == null || label.gameObject.scene != scene || RevivedFloorplanObject(label.transform)) continue;
                 string text = (label.gameObject.name ?? StringTable.StringAt1()) + StringTable.StringAt81() + (label.text ?? StringTable.StringAt1());
                 if (MentionsFloorplan(text))
                 {
@@ -499,7 +499,7 @@ namespace App.Lobby
             for (int i = 0; i < floors.Length; i++)
             {
                 scrFloor other = floors[i];
-                if (!SameFloor(other, scene) || other == floor) continue;
+                if (!IsActiveInScene(other, scene) || other == floor) continue;
                 float distance = Vector2.Distance(position, (Vector2)other.transform.position);
                 // Floors closer than 0.1 units are treated as overlapping and skipped, so a
                 // duplicate at the same spot cannot decide the direction.
@@ -524,7 +524,7 @@ namespace App.Lobby
             HashSet<string> cells = new HashSet<string>();
             for (int i = 0; i < floors.Length; i++)
             {
-                if (SameFloor(floors[i], scene)) cells.Add(CellKey(floors[i].transform.position));
+                if (IsActiveInScene(floors[i], scene)) cells.Add(CellKey(floors[i].transform.position));
             }
             return cells;
         }
@@ -534,7 +534,7 @@ namespace App.Lobby
             // The arena sits 60 units to the side of the board, well away from the field.
             Vector2 arenaCenter = center + side * 60f;
             // This lays a 10 by 10 grid, from -5 to 4 on each axis, with a red border. The centre
-            // cell (0,0) becomes PreviousFloor and Pivot.
+            // cell (0,0) becomes ArenaFloor and ArenaCenter.
             for (int x = -5; x <= 4; x++)
             {
                 for (int y = -5; y <= 4; y++)
@@ -545,15 +545,15 @@ namespace App.Lobby
                     scrFloor floor = PlaceFloor(template, cell, color, root.transform, occupied, false);
                     if (x == 0 && y == 0)
                     {
-                        PreviousFloor = floor;
-                        Pivot = new Vector3(cell.x, cell.y, 0f);
+                        ArenaFloor = floor;
+                        ArenaCenter = new Vector3(cell.x, cell.y, 0f);
                     }
                 }
             }
             // The rectangle spans 10.8 units, from arenaCenter - 5.4 on each axis.
-            Bounds = new Rect(arenaCenter.x - 5.4f, arenaCenter.y - 5.4f, 10.8f, 10.8f);
-            // Selected holds only when the arena centre tile exists.
-            Selected = PreviousFloor != null;
+            ArenaBounds = new Rect(arenaCenter.x - 5.4f, arenaCenter.y - 5.4f, 10.8f, 10.8f);
+            // ArenaReady holds only when the arena centre tile exists.
+            ArenaReady = ArenaFloor != null;
             AddLabel(StringTable.StringAt536(), arenaCenter + Vector2.up * 1.5f, 0.085f, 64, new Color(1f, 0.32f, 0.32f, 1f), 1405);
         }
 
@@ -630,7 +630,7 @@ namespace App.Lobby
             // the exit.
             targetFloor = entranceFloor;
             ExitFloor = portalFloor;
-            LastPosition = new Vector3(origin.x, origin.y, 0f);
+            ExitPosition = new Vector3(origin.x, origin.y, 0f);
             // The label, marker and spinner follow the entrance tile. The label and marker keep
             // the same 2.45-unit leftward offset used in PrepareTarget.
             if (targetLabel != null) targetLabel.transform.position = new Vector3(entrance.x - 2.45f, entrance.y, -0.18f);

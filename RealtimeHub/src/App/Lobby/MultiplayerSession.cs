@@ -52,9 +52,9 @@ namespace App.Lobby
         {
             // The hub's objects go with the scene they were built in, so a new scene starts over.
             Scene scene = SceneManager.GetActiveScene();
-            if ((int)scene.handle != hubScene)
+            if (scene.handle != hubScene)
             {
-                hubScene = (int)scene.handle;
+                hubScene = scene.handle;
                 hub.ResetState();
             }
             bool built = hub.ShowPlan();

@@ -79,21 +79,20 @@ namespace App.Lobby
         {
             Transform transform = this.GetLine().transform;
             transform.localPosition = item.Offset;
-            // Item.Weight is used as the z rotation in degrees.
-            transform.localRotation = Quaternion.Euler(0f, 0f, item.Weight);
-            transform.localScale = item.Dimensions;
-            Color startColor = item.Tint;
-            Color endColor = item.Glow;
+            // Item.Rotation is the z rotation in degrees.
+            transform.localRotation = Quaternion.Euler(0f, 0f, item.Rotation);
+            transform.localScale = item.Scale;
+            Color startColor = item.StartColor;
+            Color endColor = item.EndColor;
             startColor.a *= alpha;
             endColor.a *= alpha;
             this.GetLine().startColor = startColor;
             this.GetLine().endColor = endColor;
-            this.GetLine().startWidth = item.Durability;
-            this.GetLine().endWidth = item.Price;
-            // Item.Count is used directly as the sorting layer ID, so it has to hold a valid layer
-            // ID.
-            this.GetLine().sortingLayerID = item.Count;
-            this.GetLine().sortingOrder = item.Quantity + sortingOffset;
+            this.GetLine().startWidth = item.StartWidth;
+            this.GetLine().endWidth = item.EndWidth;
+            // Item.SortingLayerId is used directly, so it has to hold a valid layer ID.
+            this.GetLine().sortingLayerID = item.SortingLayerId;
+            this.GetLine().sortingOrder = item.SortingOrder + sortingOffset;
             this.GetLine().enabled = true;
         }
 

@@ -7,9 +7,9 @@ namespace App.Lobby
     {
         public string Name;
 
-        public string Tag;
+        public string ObjectName;
 
-        public string Title;
+        public string MaterialName;
 
         public Vector3 Origin;
 
@@ -17,52 +17,52 @@ namespace App.Lobby
 
         public Vector3 Scale;
 
-        public Color Tint;
+        public Color MinColor;
 
-        public Color Shadow;
+        public Color MaxColor;
 
-        public bool IsVisible;
+        public bool Loop;
 
-        public int Layer;
+        public int MaxParticles;
 
-        public int Order;
+        public int SimulationSpace;
 
-        public float Opacity;
+        public float MinLifetime;
 
-        public float Speed;
+        public float MaxLifetime;
 
-        public float Weight;
+        public float MinSpeed;
 
-        public float Height;
+        public float MaxSpeed;
 
-        public float Width;
+        public float MinSize;
 
-        public float Depth;
+        public float MaxSize;
 
-        public bool IsEnabled;
+        public bool EmissionEnabled;
 
-        public float Mass;
+        public float MinRate;
 
-        public float Friction;
+        public float MaxRate;
 
-        public float Bounce;
+        public float MinDistanceRate;
 
-        public float Drag;
+        public float MaxDistanceRate;
 
-        public bool IsSolid;
+        public bool ShapeEnabled;
 
-        public float Lifetime;
+        public float ShapeRadius;
 
-        public int Frames;
+        public int SortingLayerId;
 
-        public int Hits;
+        public int SortingOrder;
     }
 
     internal struct Loadout
     {
         public bool IsActive;
 
-        public bool IsLocked;
+        public bool IsReady;
 
         public Unit Primary;
 
@@ -73,11 +73,11 @@ namespace App.Lobby
     {
         public Vector3 Position;
 
-        public float Radius;
+        public float Rotation;
 
-        public Vector3 Velocity;
+        public Vector3 Scale;
 
-        public bool IsGrounded;
+        public bool IsClockwise;
 
         public Look Appearance;
 
@@ -85,18 +85,18 @@ namespace App.Lobby
         /// Arrays default to null in a new Unit. Copying the struct copies only the array
         /// reference, so both copies share the same elements.
         /// </summary>
-        public Ability[] Abilities;
+        public Ability[] SpritePoses;
 
-        public Ability[] Passives;
+        public Ability[] ParticlePoses;
     }
 
     internal struct Look
     {
-        public Color Primary;
+        public Color PlanetColor;
 
-        public Color Secondary;
+        public Color TailColor;
 
-        public string Caption;
+        public string SpriteKey;
 
         public bool IsHighlighted;
 
@@ -112,11 +112,11 @@ namespace App.Lobby
         /// These arrays are null in a default Look and are shared, not duplicated, when the struct
         /// is copied.
         /// </summary>
-        public SpriteSnapshot[] Modifiers;
+        public SpriteSnapshot[] Sprites;
 
-        public Item[] Items;
+        public Item[] Lines;
 
-        public Profile[] Profiles;
+        public Profile[] Particles;
     }
 
     internal struct Item
@@ -125,21 +125,21 @@ namespace App.Lobby
 
         public Vector3 Offset;
 
-        public float Weight;
+        public float Rotation;
 
-        public Vector3 Dimensions;
+        public Vector3 Scale;
 
-        public Color Tint;
+        public Color StartColor;
 
-        public Color Glow;
+        public Color EndColor;
 
-        public float Durability;
+        public float StartWidth;
 
-        public float Price;
+        public float EndWidth;
 
-        public int Count;
+        public int SortingLayerId;
 
-        public int Quantity;
+        public int SortingOrder;
     }
 
     internal struct Ability
@@ -148,13 +148,13 @@ namespace App.Lobby
 
         public Vector3 Origin;
 
-        public float Range;
+        public float Rotation;
 
-        public Vector3 Direction;
+        public Vector3 Scale;
 
         public Color Tint;
 
-        public Color Glow;
+        public Color MaterialColor;
     }
 
     internal struct Record

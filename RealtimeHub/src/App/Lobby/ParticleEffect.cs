@@ -114,14 +114,14 @@ namespace App.Lobby
             Active = true;
             Transform transform = particles.transform;
             transform.localPosition = ability.Origin;
-            transform.localRotation = Quaternion.Euler(0f, 0f, ability.Range);
-            transform.localScale = ability.Direction;
+            transform.localRotation = Quaternion.Euler(0f, 0f, ability.Rotation);
+            transform.localScale = ability.Scale;
             if (!particles.gameObject.activeSelf)
             {
                 particles.gameObject.SetActive(true);
             }
-            Color minColor = profile.Tint;
-            Color maxColor = profile.Shadow;
+            Color minColor = profile.MinColor;
+            Color maxColor = profile.MaxColor;
             // Only the RGB is replaced; alpha comes from the profile, and then both colors are
             // scaled by the alpha argument.
             if (usesTint)
@@ -133,30 +133,30 @@ namespace App.Lobby
             maxColor.a *= alpha;
             ParticleSystem.MainModule main = particles.main;
             main.startColor = new ParticleSystem.MinMaxGradient(minColor, maxColor);
-            main.loop = profile.IsVisible;
-            main.maxParticles = Mathf.Max(1, profile.Layer);
+            main.loop = profile.Loop;
+            main.maxParticles = Mathf.Max(1, profile.MaxParticles);
             // Clamped to 0..2, the range of the ParticleSystemSimulationSpace values.
-            main.simulationSpace = (ParticleSystemSimulationSpace)Mathf.Clamp(profile.Order, 0, 2);
+            main.simulationSpace = (ParticleSystemSimulationSpace)Mathf.Clamp(profile.SimulationSpace, 0, 2);
             // Lifetime and size are only set when their upper bound is positive; otherwise the
             // values copied from the source stay.
-            if (profile.Speed > 0f)
+            if (profile.MaxLifetime > 0f)
             {
-                main.startLifetime = new ParticleSystem.MinMaxCurve(Mathf.Max(0.001f, profile.Opacity), Mathf.Max(0.001f, profile.Speed));
+                main.startLifetime = new ParticleSystem.MinMaxCurve(Mathf.Max(0.001f, profile.MinLifetime), Mathf.Max(0.001f, profile.MaxLifetime));
             }
-            main.startSpeed = new ParticleSystem.MinMaxCurve(profile.Weight, profile.Height);
-            if (profile.Depth > 0f)
+            main.startSpeed = new ParticleSystem.MinMaxCurve(profile.MinSpeed, profile.MaxSpeed);
+            if (profile.MaxSize > 0f)
             {
-                main.startSize = new ParticleSystem.MinMaxCurve(Mathf.Max(0.001f, profile.Width), Mathf.Max(0.001f, profile.Depth));
+                main.startSize = new ParticleSystem.MinMaxCurve(Mathf.Max(0.001f, profile.MinSize), Mathf.Max(0.001f, profile.MaxSize));
             }
             ParticleSystem.EmissionModule emission = particles.emission;
-            emission.enabled = profile.IsEnabled;
-            emission.rateOverTime = new ParticleSystem.MinMaxCurve(Mathf.Max(0f, profile.Mass), Mathf.Max(0f, profile.Friction));
-            emission.rateOverDistance = new ParticleSystem.MinMaxCurve(Mathf.Max(0f, profile.Bounce), Mathf.Max(0f, profile.Drag));
+            emission.enabled = profile.EmissionEnabled;
+            emission.rateOverTime = new ParticleSystem.MinMaxCurve(Mathf.Max(0f, profile.MinRate), Mathf.Max(0f, profile.MaxRate));
+            emission.rateOverDistance = new ParticleSystem.MinMaxCurve(Mathf.Max(0f, profile.MinDistanceRate), Mathf.Max(0f, profile.MaxDistanceRate));
             ParticleSystem.ShapeModule shape = particles.shape;
-            shape.enabled = profile.IsSolid;
-            if (profile.IsSolid)
+            shape.enabled = profile.ShapeEnabled;
+            if (profile.ShapeEnabled)
             {
-                shape.radius = Mathf.Max(0f, profile.Lifetime);
+                shape.radius = Mathf.Max(0f, profile.ShapeRadius);
             }
             ParticleSystem.ColorOverLifetimeModule colorOverLifetime = particles.colorOverLifetime;
             if (colorOverLifetime.enabled)
@@ -168,11 +168,11 @@ namespace App.Lobby
             if (particleRenderer != null)
             {
                 particleRenderer.enabled = true;
-                particleRenderer.sortingLayerID = profile.Frames;
-                particleRenderer.sortingOrder = profile.Hits + sortingOffset;
+                particleRenderer.sortingLayerID = profile.SortingLayerId;
+                particleRenderer.sortingOrder = profile.SortingOrder + sortingOffset;
                 if (particleRenderer.sharedMaterial != null && particleRenderer.sharedMaterial.HasProperty(Localization.StringTable.StringAt116()))
                 {
-                    particleRenderer.sharedMaterial.color = !usesTint ? ability.Glow : Color.white;
+                    particleRenderer.sharedMaterial.color = !usesTint ? ability.MaterialColor : Color.white;
                 }
             }
             if (!particles.isPlaying)

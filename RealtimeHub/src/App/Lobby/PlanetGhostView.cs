@@ -288,12 +288,12 @@ namespace App.Lobby
             // position.
             ApplyPose(this.RootObject.transform, state);
             this.RootObject.SetActive(true);
-            this.ApplySprites(state.Appearance.Modifiers, state.Abilities, state.Appearance.Primary, state.Appearance.Caption);
-            this.ApplyLines(state.Appearance.Items);
-            Color tint = BlendTint(state.Appearance.Primary, this.baseColor);
+            this.ApplySprites(state.Appearance.Sprites, state.SpritePoses, state.Appearance.PlanetColor, state.Appearance.SpriteKey);
+            this.ApplyLines(state.Appearance.Lines);
+            Color tint = BlendTint(state.Appearance.PlanetColor, this.baseColor);
             // ApplyParticles as shown always returns false, so the trail is always updated and
             // never stopped here.
-            bool stopped = this.ApplyParticles(state.Appearance.Profiles, state.Passives, tint);
+            bool stopped = this.ApplyParticles(state.Appearance.Particles, state.ParticlePoses, tint);
             if (this.trail != null)
             {
                 if (stopped)
@@ -594,7 +594,7 @@ namespace App.Lobby
 
                 // Highlighting needs an exact, case-sensitive key match. A highlighted element
                 // draws white, and its material colour becomes the received tint instead of the
-                // ability's glow.
+                // ability's material colour.
                 bool highlighted = !string.IsNullOrEmpty(highlightKey) && string.Equals(snapshot.ElementKey ?? string.Empty, highlightKey, StringComparison.Ordinal);
                 Color color = highlighted ? Color.white : ability.Tint;
                 color.a *= ColorAlphaScale;
@@ -602,17 +602,17 @@ namespace App.Lobby
                 Material material = renderer.sharedMaterial;
                 if (material != null && material.HasProperty("_Color"))
                 {
-                    material.color = highlighted ? tint : ability.Glow;
+                    material.color = highlighted ? tint : ability.MaterialColor;
                 }
                 renderer.flipX = snapshot.FlipX;
                 renderer.flipY = snapshot.FlipY;
                 renderer.sortingLayerID = snapshot.SortingLayerId;
                 renderer.sortingOrder = snapshot.SortingOrder + SortingOrderOffset;
-                // The local pose comes from the ability's Origin, Range and Direction, not from
-                // the snapshot's own Position, Rotation and Scale fields.
+                // The local pose comes from the ability's Origin, Rotation and Scale, not from the
+                // snapshot's own Position, Rotation and Scale fields.
                 renderer.transform.localPosition = ability.Origin;
-                renderer.transform.localRotation = Quaternion.Euler(0f, 0f, ability.Range);
-                renderer.transform.localScale = ability.Direction;
+                renderer.transform.localRotation = Quaternion.Euler(0f, 0f, ability.Rotation);
+                renderer.transform.localScale = ability.Scale;
                 renderer.enabled = true;
             }
         }
@@ -710,7 +710,7 @@ namespace App.Lobby
                 Profile profile = profiles[index];
                 // States named Stopped, Paused or Unknown, in any case, are skipped. Their effects
                 // stay inactive and get stopped below.
-                if (IsInactiveState(profile.Tag))
+                if (IsInactiveState(profile.ObjectName))
                 {
                     continue;
                 }
@@ -718,7 +718,7 @@ namespace App.Lobby
                 ParticleEffect effect;
                 if (!this.particleEffects.TryGetValue(profile.Name ?? string.Empty, out effect) || effect == null)
                 {
-                    ParticleSystem system = ParticleSystemCache.GetParticleSystem(profile.Tag, profile.Title);
+                    ParticleSystem system = ParticleSystemCache.GetParticleSystem(profile.ObjectName, profile.MaterialName);
                     // Unknown names get an effect built from a cached system, with no source root.
                     // If that fails, the profile is skipped.
                     effect = ParticleEffect.Create(system, this.RootObject.transform, null, profile.Name ?? string.Empty);
@@ -800,15 +800,11 @@ namespace App.Lobby
             return false;
         }
 
-        /// <summary>
-        /// Rotation is taken from the state's Radius and scale from its Velocity, as the received
-        /// fields are laid out.
-        /// </summary>
         private static void ApplyPose(Transform target, Unit state)
         {
             target.position = state.Position;
-            target.rotation = Quaternion.Euler(0f, 0f, state.Radius);
-            target.localScale = state.Velocity;
+            target.rotation = Quaternion.Euler(0f, 0f, state.Rotation);
+            target.localScale = state.Scale;
         }
 
         /// <summary>

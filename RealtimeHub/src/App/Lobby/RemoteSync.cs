@@ -378,9 +378,9 @@ namespace App.Lobby {
                             if (sig != lastLookSignature) {
                                 lastLookSignature = sig;
                                 logger.Log(StringTable.StringAt82() +
-                                    CountOf<SpriteSnapshot>(remoteRedLook.Modifiers) + StringTable.StringAt83() + CountOf<SpriteSnapshot>(remoteBlueLook.Modifiers) +
+                                    CountOf<SpriteSnapshot>(remoteRedLook.Sprites) + StringTable.StringAt83() + CountOf<SpriteSnapshot>(remoteBlueLook.Sprites) +
                                     StringTable.StringAt84() +
-                                    CountOf<Profile>(remoteRedLook.Profiles) + StringTable.StringAt83() + CountOf<Profile>(remoteBlueLook.Profiles) + StringTable.StringAt23());
+                                    CountOf<Profile>(remoteRedLook.Particles) + StringTable.StringAt83() + CountOf<Profile>(remoteBlueLook.Particles) + StringTable.StringAt23());
                             }
                         } else {
                             hasRemoteLooks = false; lastLookSignature = 0;
@@ -392,7 +392,7 @@ namespace App.Lobby {
                     // update.
                     if (type != MessageKind.StateUpdate || IsStale(seq, lastStateSequence)) return;
                     var st = new Loadout(); st.IsActive = true;
-                    st.IsLocked = br.ReadBoolean(); st.Primary = ReadState(br); st.Secondary = ReadState(br);
+                    st.IsReady = br.ReadBoolean(); st.Primary = ReadState(br); st.Secondary = ReadState(br);
                     if (hasRemoteLooks) { st.Primary.Appearance = remoteRedLook; st.Secondary.Appearance = remoteBlueLook; }
                     var now = Time.unscaledTime;
                     if (latestFrame.IsActive) {
@@ -405,10 +405,10 @@ namespace App.Lobby {
                         if (gap > 0.005f && gap < 0.5f) frameInterval = Mathf.Lerp(frameInterval, Mathf.Clamp(gap, 0.010833333f, 1f/24f), 0.35f);
                     } else { previousFrame = st; hasPreviousFrame = true; frameInterval = StateInterval; }
                     lastStateSequence = seq; latestFrame = st; latestFrameTime = now;
-                    if (!rotationLogged || lastRemoteClockwise != st.Primary.IsGrounded) { rotationLogged = true; lastRemoteClockwise = st.Primary.IsGrounded; logger.Log(StringTable.StringAt85() + (lastRemoteClockwise ? StringTable.StringAt86() : StringTable.StringAt87()) + StringTable.StringAt23()); }
+                    if (!rotationLogged || lastRemoteClockwise != st.Primary.IsClockwise) { rotationLogged = true; lastRemoteClockwise = st.Primary.IsClockwise; logger.Log(StringTable.StringAt85() + (lastRemoteClockwise ? StringTable.StringAt86() : StringTable.StringAt87()) + StringTable.StringAt23()); }
                     peerAlive = true;
                     statusText = this.IsSessionOpen ? StringTable.StringAt52() + this.RoleLabel + StringTable.StringAt73() : StringTable.StringAt74() + sender + StringTable.StringAt23();
-                    if (!firstStateLogged) { firstStateLogged = true; logger.Log((this.IsSessionOpen ? StringTable.StringAt88() : StringTable.StringAt89()) + StringTable.StringAt90() + st.IsLocked + StringTable.StringAt23()); }
+                    if (!firstStateLogged) { firstStateLogged = true; logger.Log((this.IsSessionOpen ? StringTable.StringAt88() : StringTable.StringAt89()) + StringTable.StringAt90() + st.IsReady + StringTable.StringAt23()); }
                     this.TrackFrameRate(now);
                     this.CheckScreenshot();
                 }
@@ -447,7 +447,7 @@ namespace App.Lobby {
         }
 
         private void CheckScreenshot() {
-            if (!this.IsSessionOpen || !latestFrame.IsLocked || Time.unscaledTime<screenshotNotBefore) return;
+            if (!this.IsSessionOpen || !latestFrame.IsReady || Time.unscaledTime<screenshotNotBefore) return;
             // The first locked frame only records the ghost's start position. The single
             // screenshot is taken once it has moved 0.25 units or more.
             if (!screenshotArmed) { screenshotStartPosition = latestFrame.Primary.Position; screenshotArmed = true; logger.Log(StringTable.StringAt97()); return; }
@@ -487,7 +487,7 @@ namespace App.Lobby {
             Unit p1 = default(Unit), p2 = default(Unit);
             var ok = IsGameReady() && TryGetPlanetStates(cs, out p1, out p2);
             // When the game is not ready, empty units are sent with ok false. The receiver's
-            // IsLocked is then false and ghosts stay hidden.
+            // IsReady is then false and ghosts stay hidden.
             if (!ok) { p1 = new Unit(); p2 = new Unit(); }
             // Pose updates use unreliable delivery, since a lost one is replaced within a frame.
             // Heartbeat, reset and level info are sent reliably.
@@ -534,9 +534,9 @@ namespace App.Lobby {
                 else { ghosts.Hide(); showPlanetLabels = false; this.ClearNotice(); }
                 return;
             }
-            if (!IsGameReady() || !latestFrame.IsActive || !latestFrame.IsLocked || !hasRemoteLooks) { ghosts.Hide(); showPlanetLabels = false; this.ClearNotice(); return; }
+            if (!IsGameReady() || !latestFrame.IsActive || !latestFrame.IsReady || !hasRemoteLooks) { ghosts.Hide(); showPlanetLabels = false; this.ClearNotice(); return; }
             Loadout draw = latestFrame;
-            if (hasPreviousFrame && previousFrame.IsActive && previousFrame.IsLocked) {
+            if (hasPreviousFrame && previousFrame.IsActive && previousFrame.IsReady) {
                 // Alpha is how far we are through the expected interval since the last frame,
                 // clamped to 1. Once a packet is late the ghost holds at the latest frame and does
                 // not extrapolate.
@@ -638,19 +638,19 @@ namespace App.Lobby {
         /// </summary>
         private static int LookSignature(Look red, Look blue) { int h=17; h=AddLookSignature(h,red); return AddLookSignature(h,blue); }
         private static int AddLookSignature(int h, Look look) {
-            h=h*31+(look.Caption??StringTable.StringAt1()).GetHashCode(); var obj=look.Modifiers??new SpriteSnapshot[0];
+            h=h*31+(look.SpriteKey??StringTable.StringAt1()).GetHashCode(); var obj=look.Sprites??new SpriteSnapshot[0];
             for(int i=0;i<obj.Length;i++){ h=h*31+(obj[i].ElementKey??StringTable.StringAt1()).GetHashCode(); h=h*31+(obj[i].SpriteName??StringTable.StringAt1()).GetHashCode(); h=h*31+(obj[i].MaterialName??StringTable.StringAt1()).GetHashCode(); }
-            var e=look.Profiles??new Profile[0]; for(int i=0;i<e.Length;i++){ h=h*31+(e[i].Name??StringTable.StringAt1()).GetHashCode(); h=h*31+(e[i].Title??StringTable.StringAt1()).GetHashCode(); }
+            var e=look.Particles??new Profile[0]; for(int i=0;i<e.Length;i++){ h=h*31+(e[i].Name??StringTable.StringAt1()).GetHashCode(); h=h*31+(e[i].MaterialName??StringTable.StringAt1()).GetHashCode(); }
             return h;
         }
         private static int AddLookHash(int h, Look look) {
-            h=h*31+look.Primary.GetHashCode(); h=h*31+look.Secondary.GetHashCode(); h=h*31+(look.Caption??StringTable.StringAt1()).GetHashCode(); h=h*31+look.Accent.GetHashCode();
+            h=h*31+look.PlanetColor.GetHashCode(); h=h*31+look.TailColor.GetHashCode(); h=h*31+(look.SpriteKey??StringTable.StringAt1()).GetHashCode(); h=h*31+look.Accent.GetHashCode();
             h=h*31+(look.IsHighlighted?1:0); h=h*31+(look.IsDefault?1:0); h=h*31+look.Variant; h=h*31+look.Index;
-            var o=look.Modifiers??new SpriteSnapshot[0];
+            var o=look.Sprites??new SpriteSnapshot[0];
             for(int i=0;i<o.Length;i++){ h=h*31+(o[i].ElementKey??StringTable.StringAt1()).GetHashCode(); h=h*31+(o[i].SpriteName??StringTable.StringAt1()).GetHashCode(); h=h*31+(o[i].TextureName??StringTable.StringAt1()).GetHashCode(); h=h*31+(o[i].MaterialName??StringTable.StringAt1()).GetHashCode(); h=h*31+o[i].Tint.GetHashCode(); }
-            var l=look.Items??new Item[0]; for(int i=0;i<l.Length;i++){ h=h*31+(l[i].Name??StringTable.StringAt1()).GetHashCode(); }
-            var e=look.Profiles??new Profile[0];
-            for(int i=0;i<e.Length;i++){ h=h*31+(e[i].Name??StringTable.StringAt1()).GetHashCode(); h=h*31+(e[i].Title??StringTable.StringAt1()).GetHashCode(); h=h*31+e[i].Tint.GetHashCode(); h=h*31+e[i].Shadow.GetHashCode(); h=h*31+e[i].Mass.GetHashCode(); h=h*31+e[i].Friction.GetHashCode(); }
+            var l=look.Lines??new Item[0]; for(int i=0;i<l.Length;i++){ h=h*31+(l[i].Name??StringTable.StringAt1()).GetHashCode(); }
+            var e=look.Particles??new Profile[0];
+            for(int i=0;i<e.Length;i++){ h=h*31+(e[i].Name??StringTable.StringAt1()).GetHashCode(); h=h*31+(e[i].MaterialName??StringTable.StringAt1()).GetHashCode(); h=h*31+e[i].MinColor.GetHashCode(); h=h*31+e[i].MaxColor.GetHashCode(); h=h*31+e[i].MinRate.GetHashCode(); h=h*31+e[i].MaxRate.GetHashCode(); }
             return h;
         }
 
@@ -669,8 +669,7 @@ namespace App.Lobby {
         internal static bool TryGetPlanetStates(scrController controller, out Unit red, out Unit blue) {
             red = default(Unit); blue = default(Unit);
             if (controller == null || controller.planetRed == null || controller.planetBlue == null) return false;
-            // With no planetary system, rotation counts as clockwise. The flag is carried in
-            // IsGrounded.
+            // With no planetary system, rotation counts as clockwise.
             bool cw = controller.planetarySystem == null || controller.planetarySystem.isCW;
             red = CapturePlanet(controller.planetRed, cw, true);
             blue = CapturePlanet(controller.planetBlue, cw, false);
@@ -679,10 +678,9 @@ namespace App.Lobby {
         private static Unit CapturePlanet(scrPlanet p, bool cw, bool primary) {
             var renderer = p.planetRenderer != null ? p.planetRenderer.transform : p.transform;
             var pivot = GetPlanetTransform(p);
-            // Radius carries the pivot's z rotation in degrees and Velocity its world scale, and
-            // they are lerped as such.
-            return new Unit { Position=pivot.position, Radius=pivot.eulerAngles.z, Velocity=pivot.lossyScale, IsGrounded=cw,
-                Abilities=CaptureSpriteAbilities(renderer, pivot), Passives=CaptureParticleAbilities(renderer, pivot, primary) };
+            // Rotation is the pivot's z rotation in degrees and Scale its world scale.
+            return new Unit { Position=pivot.position, Rotation=pivot.eulerAngles.z, Scale=pivot.lossyScale, IsClockwise=cw,
+                SpritePoses=CaptureSpriteAbilities(renderer, pivot), ParticlePoses=CaptureParticleAbilities(renderer, pivot, primary) };
         }
         internal static Transform GetPlanetTransform(scrPlanet planet) { return planet==null?null:planet.transform; }
         private static Ability[] CaptureSpriteAbilities(Transform renderer, Transform pivot) {
@@ -691,7 +689,7 @@ namespace App.Lobby {
             for(int i=0;i<all.Length && list.Count<MaxAbilities;i++){
                 var s=all[i]; if (s==null || s.sprite==null || !s.enabled || !s.gameObject.activeInHierarchy) continue;
                 var item=CaptureAbility(pivot,ps,s.transform); item.Id=TransformPaths.Fnv1aHash(TransformPaths.GetComponentPath(renderer,s));
-                item.Tint=s.color; var mat=s.sharedMaterial; item.Glow=mat!=null&&mat.HasProperty(StringTable.StringAt116())?mat.color:Color.white; list.Add(item);
+                item.Tint=s.color; var mat=s.sharedMaterial; item.MaterialColor=mat!=null&&mat.HasProperty(StringTable.StringAt116())?mat.color:Color.white; list.Add(item);
             }
             return list.ToArray();
         }
@@ -713,7 +711,7 @@ namespace App.Lobby {
                 item.Id=TransformPaths.Fnv1aHash(path);
                 item.Tint=Color.white;
                 var material=r.sharedMaterial;
-                item.Glow=material!=null&&material.HasProperty(StringTable.StringAt116())?material.color:Color.white;
+                item.MaterialColor=material!=null&&material.HasProperty(StringTable.StringAt116())?material.color:Color.white;
                 list.Add(item);
             }
             return list.ToArray();
@@ -727,8 +725,8 @@ namespace App.Lobby {
             return new Ability
             {
                 Origin = root.InverseTransformPoint(t.position),
-                Range = Mathf.DeltaAngle(root.eulerAngles.z, t.eulerAngles.z),
-                Direction = new Vector3(SafeDivide(vs.x, ps.x), SafeDivide(vs.y, ps.y), SafeDivide(vs.z, ps.z))
+                Rotation = Mathf.DeltaAngle(root.eulerAngles.z, t.eulerAngles.z),
+                Scale = new Vector3(SafeDivide(vs.x, ps.x), SafeDivide(vs.y, ps.y), SafeDivide(vs.z, ps.z))
             };
         }
 
@@ -736,22 +734,22 @@ namespace App.Lobby {
         private static Look CaptureLook(PlanetRenderer renderer, bool primary) {
             // Variant is clamped to 0–3 and Index to 0–2 to match the byte ranges written by
             // WriteVisual.
-            var result=new Look { Primary=Color.white, Secondary=Color.white, Accent=Color.white, IsHighlighted=PlayerPrefs.GetInt(StringTable.StringAt117()+(primary?StringTable.StringAt118():StringTable.StringAt119()),0)==1, IsDefault=PlayerPrefs.GetInt(StringTable.StringAt120()+(primary?StringTable.StringAt118():StringTable.StringAt119()),0)==1, Variant=Mathf.Clamp(PlayerPrefs.GetInt(StringTable.StringAt121()+(primary?StringTable.StringAt118():StringTable.StringAt119()),0),0,3), Index=Mathf.Clamp(PlayerPrefs.GetInt(StringTable.StringAt122()+(primary?StringTable.StringAt118():StringTable.StringAt119()),0),0,2), Modifiers=new SpriteSnapshot[0], Items=new Item[0], Profiles=new Profile[0], Caption=StringTable.StringAt1() };
+            var result=new Look { PlanetColor=Color.white, TailColor=Color.white, Accent=Color.white, IsHighlighted=PlayerPrefs.GetInt(StringTable.StringAt117()+(primary?StringTable.StringAt118():StringTable.StringAt119()),0)==1, IsDefault=PlayerPrefs.GetInt(StringTable.StringAt120()+(primary?StringTable.StringAt118():StringTable.StringAt119()),0)==1, Variant=Mathf.Clamp(PlayerPrefs.GetInt(StringTable.StringAt121()+(primary?StringTable.StringAt118():StringTable.StringAt119()),0),0,3), Index=Mathf.Clamp(PlayerPrefs.GetInt(StringTable.StringAt122()+(primary?StringTable.StringAt118():StringTable.StringAt119()),0),0,2), Sprites=new SpriteSnapshot[0], Lines=new Item[0], Particles=new Profile[0], SpriteKey=StringTable.StringAt1() };
             if (renderer==null) return result;
             var sr=renderer.sprite!=null?renderer.sprite.meshRenderer:null;
             // If the renderer call throws, the planet falls back to the sprite colour or white.
             // The tail colour falls back to the planet colour, then the sprite colour.
-            try { result.Primary=Opaque(renderer.GetPlanetColor()); } catch { result.Primary=sr!=null?Opaque(sr.color):Color.white; }
-            result.Caption=sr!=null?TransformPaths.GetComponentPath(renderer.transform,sr):StringTable.StringAt1();
-            try { result.Secondary=Opaque(renderer.GetTailColor()); } catch { try { result.Secondary=Opaque(renderer.GetPlanetColor()); } catch { if (sr!=null) result.Secondary=Opaque(sr.color); } }
+            try { result.PlanetColor=Opaque(renderer.GetPlanetColor()); } catch { result.PlanetColor=sr!=null?Opaque(sr.color):Color.white; }
+            result.SpriteKey=sr!=null?TransformPaths.GetComponentPath(renderer.transform,sr):StringTable.StringAt1();
+            try { result.TailColor=Opaque(renderer.GetTailColor()); } catch { try { result.TailColor=Opaque(renderer.GetPlanetColor()); } catch { if (sr!=null) result.TailColor=Opaque(sr.color); } }
             string raw=PlayerPrefs.GetString(StringTable.StringAt123()+(primary?StringTable.StringAt118():StringTable.StringAt119()),StringTable.StringAt1()); Color stored;
             // The accent comes from a stored HTML colour if it parses, and otherwise from the tail
             // colour. Highlight mode then makes the tail use the accent.
-            if (!string.IsNullOrEmpty(raw) && ColorUtility.TryParseHtmlString(raw,out stored)) result.Accent=Opaque(stored); else result.Accent=result.Secondary;
-            if (result.IsHighlighted) result.Secondary=result.Accent;
-            result.Modifiers=CaptureSprites(renderer.transform);
-            result.Items=CaptureLines(renderer.transform);
-            result.Profiles=CaptureParticles(renderer.transform,primary);
+            if (!string.IsNullOrEmpty(raw) && ColorUtility.TryParseHtmlString(raw,out stored)) result.Accent=Opaque(stored); else result.Accent=result.TailColor;
+            if (result.IsHighlighted) result.TailColor=result.Accent;
+            result.Sprites=CaptureSprites(renderer.transform);
+            result.Lines=CaptureLines(renderer.transform);
+            result.Particles=CaptureParticles(renderer.transform,primary);
             return result;
         }
         private static SpriteSnapshot[] CaptureSprites(Transform root) {
@@ -794,10 +792,10 @@ namespace App.Lobby {
                 {
                     Name=path,
                     Offset=root.InverseTransformPoint(line.transform.position),
-                    Weight=Mathf.DeltaAngle(root.eulerAngles.z,line.transform.eulerAngles.z),
-                    Dimensions=new Vector3(SafeDivide(vs.x,ps.x),SafeDivide(vs.y,ps.y),SafeDivide(vs.z,ps.z)),
-                    Tint=line.startColor,Glow=line.endColor,Durability=line.startWidth,Price=line.endWidth,
-                    Count=line.sortingLayerID,Quantity=line.sortingOrder
+                    Rotation=Mathf.DeltaAngle(root.eulerAngles.z,line.transform.eulerAngles.z),
+                    Scale=new Vector3(SafeDivide(vs.x,ps.x),SafeDivide(vs.y,ps.y),SafeDivide(vs.z,ps.z)),
+                    StartColor=line.startColor,EndColor=line.endColor,StartWidth=line.startWidth,EndWidth=line.endWidth,
+                    SortingLayerId=line.sortingLayerID,SortingOrder=line.sortingOrder
                 });
             }
             return list.ToArray();
@@ -823,16 +821,16 @@ namespace App.Lobby {
                 list.Add(new Profile
                 {
                     Name = path,
-                    Tag = p.gameObject.name ?? StringTable.StringAt1(),
-                    Title = r.sharedMaterial != null ? r.sharedMaterial.name ?? StringTable.StringAt1() : StringTable.StringAt1(),
+                    ObjectName = p.gameObject.name ?? StringTable.StringAt1(),
+                    MaterialName = r.sharedMaterial != null ? r.sharedMaterial.name ?? StringTable.StringAt1() : StringTable.StringAt1(),
                     Origin = root.InverseTransformPoint(p.transform.position),
                     Angle = Mathf.DeltaAngle(root.eulerAngles.z, p.transform.eulerAngles.z),
                     Scale = new Vector3(SafeDivide(vs.x, ps.x), SafeDivide(vs.y, ps.y), SafeDivide(vs.z, ps.z)),
-                    Tint = sc.colorMin, Shadow = sc.colorMax, IsVisible = m.loop, Layer = m.maxParticles, Order = (int)m.simulationSpace,
-                    Opacity = life.constantMin, Speed = life.constantMax, Weight = speed.constantMin, Height = speed.constantMax,
-                    Width = size.constantMin, Depth = size.constantMax, IsEnabled = em.enabled,
-                    Mass = rate.constantMin, Friction = rate.constantMax, Bounce = dist.constantMin, Drag = dist.constantMax,
-                    IsSolid = sh.enabled, Lifetime = sh.enabled ? sh.radius : 0f, Frames = r.sortingLayerID, Hits = r.sortingOrder
+                    MinColor = sc.colorMin, MaxColor = sc.colorMax, Loop = m.loop, MaxParticles = m.maxParticles, SimulationSpace = (int)m.simulationSpace,
+                    MinLifetime = life.constantMin, MaxLifetime = life.constantMax, MinSpeed = speed.constantMin, MaxSpeed = speed.constantMax,
+                    MinSize = size.constantMin, MaxSize = size.constantMax, EmissionEnabled = em.enabled,
+                    MinRate = rate.constantMin, MaxRate = rate.constantMax, MinDistanceRate = dist.constantMin, MaxDistanceRate = dist.constantMax,
+                    ShapeEnabled = sh.enabled, ShapeRadius = sh.enabled ? sh.radius : 0f, SortingLayerId = r.sortingLayerID, SortingOrder = r.sortingOrder
                 });
             }
             return list.ToArray();
@@ -852,71 +850,71 @@ namespace App.Lobby {
         /// </summary>
         private static float SafeDivide(float a, float b) { return !(Mathf.Abs(b)<0.0001f)?a/b:a; }
         private static Color Opaque(Color c) { c.a=1f; return c; }
-        internal static Loadout LerpFrame(Loadout a, Loadout b, float t) { var r=new Loadout(); r.IsActive=b.IsActive; r.IsLocked=b.IsLocked; r.Primary=LerpUnit(a.Primary,b.Primary,t); r.Secondary=LerpUnit(a.Secondary,b.Secondary,t); return r; }
+        internal static Loadout LerpFrame(Loadout a, Loadout b, float t) { var r=new Loadout(); r.IsActive=b.IsActive; r.IsReady=b.IsReady; r.Primary=LerpUnit(a.Primary,b.Primary,t); r.Secondary=LerpUnit(a.Secondary,b.Secondary,t); return r; }
         private static Unit LerpUnit(Unit a, Unit b, float t) {
             return new Unit
             {
                 Position = Vector3.Lerp(a.Position, b.Position, t),
-                Radius = Mathf.LerpAngle(a.Radius, b.Radius, t),
-                Velocity = Vector3.Lerp(a.Velocity, b.Velocity, t),
-                IsGrounded = b.IsGrounded,
+                Rotation = Mathf.LerpAngle(a.Rotation, b.Rotation, t),
+                Scale = Vector3.Lerp(a.Scale, b.Scale, t),
+                IsClockwise = b.IsClockwise,
                 Appearance = LerpLook(a.Appearance, b.Appearance, t),
-                Abilities = LerpAbilities(a.Abilities, b.Abilities, t),
-                Passives = LerpAbilities(a.Passives, b.Passives, t)
+                SpritePoses = LerpAbilities(a.SpritePoses, b.SpritePoses, t),
+                ParticlePoses = LerpAbilities(a.ParticlePoses, b.ParticlePoses, t)
             };
         }
         private static Ability[] LerpAbilities(Ability[] from, Ability[] to, float t) {
             var after=to??new Ability[0]; var before=from??new Ability[0]; var result=new Ability[after.Length];
             for(int i=0;i<after.Length;i++){
-                // Abilities are paired by Id, the FNV-1a hash of their path. One with no earlier
+                // Poses are paired by Id, the FNV-1a hash of their path. One with no earlier
                 // match is lerped with itself, so it shows without motion.
                 var e=after[i]; Ability old; if(!TryFindAbility(before,e.Id,out old)) old=e;
                 result[i]=new Ability
                 {
                     Id=e.Id,
                     Origin=Vector3.Lerp(old.Origin,e.Origin,t),
-                    Range=Mathf.LerpAngle(old.Range,e.Range,t),
-                    Direction=Vector3.Lerp(old.Direction,e.Direction,t),
+                    Rotation=Mathf.LerpAngle(old.Rotation,e.Rotation,t),
+                    Scale=Vector3.Lerp(old.Scale,e.Scale,t),
                     Tint=Color.Lerp(old.Tint,e.Tint,t),
-                    Glow=Color.Lerp(old.Glow,e.Glow,t)
+                    MaterialColor=Color.Lerp(old.MaterialColor,e.MaterialColor,t)
                 };
             }
             return result;
         }
         private static bool TryFindAbility(Ability[] items, uint id, out Ability found) { if(items!=null){ for(int i=0;i<items.Length;i++) if(items[i].Id==id){found=items[i];return true;} } found=new Ability(); return false; }
         private static Look LerpLook(Look a, Look b, float t) {
-            var r=b; r.Primary=Color.Lerp(a.Primary,b.Primary,t); r.Secondary=Color.Lerp(a.Secondary,b.Secondary,t); r.Accent=Color.Lerp(a.Accent,b.Accent,t);
-            var o=b.Modifiers??new SpriteSnapshot[0]; var old=a.Modifiers??new SpriteSnapshot[0]; var op=new SpriteSnapshot[o.Length];
+            var r=b; r.PlanetColor=Color.Lerp(a.PlanetColor,b.PlanetColor,t); r.TailColor=Color.Lerp(a.TailColor,b.TailColor,t); r.Accent=Color.Lerp(a.Accent,b.Accent,t);
+            var o=b.Sprites??new SpriteSnapshot[0]; var old=a.Sprites??new SpriteSnapshot[0]; var op=new SpriteSnapshot[o.Length];
             // Sprites are paired by index and used only if MatchesSprite agrees. A sprite that was
             // added or reordered snaps to its new values instead of blending from an unrelated
             // one.
             for(int i=0;i<o.Length;i++){ var n=o[i]; var p=n; if(i<old.Length && old[i].MatchesSprite(n)) p=old[i]; n.Position=Vector3.Lerp(p.Position,n.Position,t); n.Rotation=Mathf.LerpAngle(p.Rotation,n.Rotation,t); n.Scale=Vector3.Lerp(p.Scale,n.Scale,t); n.Color=Color.Lerp(p.Color,n.Color,t); op[i]=n; }
-            r.Modifiers=op; r.Items=b.Items; r.Profiles=b.Profiles; return r;
+            r.Sprites=op; r.Lines=b.Lines; r.Particles=b.Particles; return r;
         }
         internal static void WriteState(BinaryWriter r, Unit p) {
-            r.Write(p.Position.x);r.Write(p.Position.y);r.Write(p.Position.z);r.Write(p.Radius);r.Write(p.Velocity.x);r.Write(p.Velocity.y);r.Write(p.Velocity.z);r.Write(p.IsGrounded);
-            WriteAbilities(r,p.Abilities,MaxAbilities); WriteAbilities(r,p.Passives,MaxAbilities);
+            r.Write(p.Position.x);r.Write(p.Position.y);r.Write(p.Position.z);r.Write(p.Rotation);r.Write(p.Scale.x);r.Write(p.Scale.y);r.Write(p.Scale.z);r.Write(p.IsClockwise);
+            WriteAbilities(r,p.SpritePoses,MaxAbilities); WriteAbilities(r,p.ParticlePoses,MaxAbilities);
         }
         internal static Unit ReadState(BinaryReader r) {
-            var p=new Unit { Position=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Radius=r.ReadSingle(), Velocity=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), IsGrounded=r.ReadBoolean() };
-            p.Abilities=ReadAbilities(r, MaxAbilities); p.Passives=ReadAbilities(r, MaxAbilities); return p;
+            var p=new Unit { Position=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Rotation=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), IsClockwise=r.ReadBoolean() };
+            p.SpritePoses=ReadAbilities(r, MaxAbilities); p.ParticlePoses=ReadAbilities(r, MaxAbilities); return p;
         }
         private static void WriteAbilities(BinaryWriter r, Ability[] a, int max) {
             // Counts are written as a single byte and capped at the read-side limits, which throw
             // on anything larger. The writer and reader must keep the same caps and field order.
             var n=Mathf.Min(a!=null?a.Length:0,max); r.Write((byte)n);
-            for(int i=0;i<n;i++){ var e=a[i]; r.Write(e.Id); r.Write(e.Origin.x);r.Write(e.Origin.y);r.Write(e.Origin.z);r.Write(e.Range);r.Write(e.Direction.x);r.Write(e.Direction.y);r.Write(e.Direction.z);WriteColor(r,e.Tint);WriteColor(r,e.Glow); }
+            for(int i=0;i<n;i++){ var e=a[i]; r.Write(e.Id); r.Write(e.Origin.x);r.Write(e.Origin.y);r.Write(e.Origin.z);r.Write(e.Rotation);r.Write(e.Scale.x);r.Write(e.Scale.y);r.Write(e.Scale.z);WriteColor(r,e.Tint);WriteColor(r,e.MaterialColor); }
         }
         private static Ability[] ReadAbilities(BinaryReader r, int max) {
             // A count above max marks a corrupt packet. The throw is caught in HandlePacket.
             int n=r.ReadByte(); if(n>max) throw new InvalidDataException(StringTable.StringAt128()); var a=new Ability[n];
-            for(int i=0;i<n;i++){ a[i]=new Ability { Id=r.ReadUInt32(), Origin=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Range=r.ReadSingle(), Direction=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Tint=ReadColor(r), Glow=ReadColor(r) }; }
+            for(int i=0;i<n;i++){ a[i]=new Ability { Id=r.ReadUInt32(), Origin=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Rotation=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Tint=ReadColor(r), MaterialColor=ReadColor(r) }; }
             return a;
         }
         internal static void WriteVisual(BinaryWriter r, Look look) {
-            WriteColor(r,look.Primary); WriteColor(r,look.Secondary); r.Write(look.Caption??StringTable.StringAt1()); r.Write(look.IsHighlighted); WriteColor(r,look.Accent); r.Write(look.IsDefault); r.Write((byte)Mathf.Clamp(look.Variant,0,3)); r.Write((byte)Mathf.Clamp(look.Index,0,2));
+            WriteColor(r,look.PlanetColor); WriteColor(r,look.TailColor); r.Write(look.SpriteKey??StringTable.StringAt1()); r.Write(look.IsHighlighted); WriteColor(r,look.Accent); r.Write(look.IsDefault); r.Write((byte)Mathf.Clamp(look.Variant,0,3)); r.Write((byte)Mathf.Clamp(look.Index,0,2));
             // These caps are the ones that ReadVisual checks and the capture limits.
-            var n=look.Modifiers??new SpriteSnapshot[0]; var count=Mathf.Min(n.Length,MaxSprites); r.Write((byte)count);
+            var n=look.Sprites??new SpriteSnapshot[0]; var count=Mathf.Min(n.Length,MaxSprites); r.Write((byte)count);
             int i;
             for(i=0;i<count;i++){
                 var s=n[i]; r.Write(s.ElementKey??StringTable.StringAt1()); r.Write(s.SpriteName??StringTable.StringAt1()); r.Write(s.TextureName??StringTable.StringAt1());
@@ -924,34 +922,34 @@ namespace App.Lobby {
                 r.Write(s.MaterialName??StringTable.StringAt1()); WriteColor(r,s.Tint); r.Write(s.Position.x);r.Write(s.Position.y);r.Write(s.Position.z);r.Write(s.Rotation);
                 r.Write(s.Scale.x);r.Write(s.Scale.y);r.Write(s.Scale.z); WriteColor(r,s.Color);r.Write(s.FlipX);r.Write(s.FlipY);r.Write(s.SortingLayerId);r.Write(s.SortingOrder);
             }
-            var l=look.Items??new Item[0]; var lineCount=Mathf.Min(l.Length,MaxLines); r.Write((byte)lineCount);
+            var l=look.Lines??new Item[0]; var lineCount=Mathf.Min(l.Length,MaxLines); r.Write((byte)lineCount);
             int j; Item line;
             for(j=0;j<lineCount;j++){
                 line=l[j]; r.Write(line.Name??StringTable.StringAt1());
-                r.Write(line.Offset.x);r.Write(line.Offset.y);r.Write(line.Offset.z);r.Write(line.Weight);
-                r.Write(line.Dimensions.x);r.Write(line.Dimensions.y);r.Write(line.Dimensions.z);
-                WriteColor(r,line.Tint);WriteColor(r,line.Glow);
-                r.Write(line.Durability);r.Write(line.Price);r.Write(line.Count);r.Write(line.Quantity);
+                r.Write(line.Offset.x);r.Write(line.Offset.y);r.Write(line.Offset.z);r.Write(line.Rotation);
+                r.Write(line.Scale.x);r.Write(line.Scale.y);r.Write(line.Scale.z);
+                WriteColor(r,line.StartColor);WriteColor(r,line.EndColor);
+                r.Write(line.StartWidth);r.Write(line.EndWidth);r.Write(line.SortingLayerId);r.Write(line.SortingOrder);
             }
-            var e=look.Profiles??new Profile[0]; var ec=Mathf.Min(e.Length,MaxAbilities); r.Write((byte)ec);
+            var e=look.Particles??new Profile[0]; var ec=Mathf.Min(e.Length,MaxAbilities); r.Write((byte)ec);
             for(i=0;i<ec;i++){
-                var p=e[i]; r.Write(p.Name??StringTable.StringAt1()); r.Write(p.Tag??StringTable.StringAt1()); r.Write(p.Title??StringTable.StringAt1());
+                var p=e[i]; r.Write(p.Name??StringTable.StringAt1()); r.Write(p.ObjectName??StringTable.StringAt1()); r.Write(p.MaterialName??StringTable.StringAt1());
                 r.Write(p.Origin.x);r.Write(p.Origin.y);r.Write(p.Origin.z);r.Write(p.Angle);
                 r.Write(p.Scale.x);r.Write(p.Scale.y);r.Write(p.Scale.z);
-                WriteColor(r,p.Tint);WriteColor(r,p.Shadow);r.Write(p.IsVisible);r.Write(p.Layer);r.Write(p.Order);
-                r.Write(p.Opacity);r.Write(p.Speed);r.Write(p.Weight);r.Write(p.Height);r.Write(p.Width);r.Write(p.Depth);
-                r.Write(p.IsEnabled);r.Write(p.Mass);r.Write(p.Friction);r.Write(p.Bounce);r.Write(p.Drag);
-                r.Write(p.IsSolid);r.Write(p.Lifetime);r.Write(p.Frames);r.Write(p.Hits);
+                WriteColor(r,p.MinColor);WriteColor(r,p.MaxColor);r.Write(p.Loop);r.Write(p.MaxParticles);r.Write(p.SimulationSpace);
+                r.Write(p.MinLifetime);r.Write(p.MaxLifetime);r.Write(p.MinSpeed);r.Write(p.MaxSpeed);r.Write(p.MinSize);r.Write(p.MaxSize);
+                r.Write(p.EmissionEnabled);r.Write(p.MinRate);r.Write(p.MaxRate);r.Write(p.MinDistanceRate);r.Write(p.MaxDistanceRate);
+                r.Write(p.ShapeEnabled);r.Write(p.ShapeRadius);r.Write(p.SortingLayerId);r.Write(p.SortingOrder);
             }
         }
         internal static Look ReadVisual(BinaryReader r) {
-            var look=new Look { Primary=ReadColor(r), Secondary=ReadColor(r), Caption=r.ReadString(), IsHighlighted=r.ReadBoolean(), Accent=ReadColor(r), IsDefault=r.ReadBoolean(), Variant=r.ReadByte(), Index=r.ReadByte() };
-            int n=r.ReadByte(); if(n>MaxSprites) throw new InvalidDataException(StringTable.StringAt129()); look.Modifiers=new SpriteSnapshot[n];
-            for(int i=0;i<n;i++) { look.Modifiers[i]=new SpriteSnapshot { ElementKey=r.ReadString(), SpriteName=r.ReadString(), TextureName=r.ReadString(), TextureRect=new Rect(r.ReadSingle(),r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Pivot=new Vector2(r.ReadSingle(),r.ReadSingle()), MaterialName=r.ReadString(), Tint=ReadColor(r), Position=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Rotation=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Color=ReadColor(r), FlipX=r.ReadBoolean(), FlipY=r.ReadBoolean(), SortingLayerId=r.ReadInt32(), SortingOrder=r.ReadInt32() }; }
-            int m=r.ReadByte(); if(m>MaxLines) throw new InvalidDataException(StringTable.StringAt130()); look.Items=new Item[m];
-            for(int i=0;i<m;i++) { look.Items[i]=new Item { Name=r.ReadString(), Offset=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Weight=r.ReadSingle(), Dimensions=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Tint=ReadColor(r), Glow=ReadColor(r), Durability=r.ReadSingle(), Price=r.ReadSingle(), Count=r.ReadInt32(), Quantity=r.ReadInt32() }; }
-            int q=r.ReadByte(); if(q>MaxAbilities) throw new InvalidDataException(StringTable.StringAt131()); look.Profiles=new Profile[q];
-            for(int i=0;i<q;i++) { look.Profiles[i]=new Profile { Name=r.ReadString(), Tag=r.ReadString(), Title=r.ReadString(), Origin=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Angle=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Tint=ReadColor(r), Shadow=ReadColor(r), IsVisible=r.ReadBoolean(), Layer=r.ReadInt32(), Order=r.ReadInt32(), Opacity=r.ReadSingle(), Speed=r.ReadSingle(), Weight=r.ReadSingle(), Height=r.ReadSingle(), Width=r.ReadSingle(), Depth=r.ReadSingle(), IsEnabled=r.ReadBoolean(), Mass=r.ReadSingle(), Friction=r.ReadSingle(), Bounce=r.ReadSingle(), Drag=r.ReadSingle(), IsSolid=r.ReadBoolean(), Lifetime=r.ReadSingle(), Frames=r.ReadInt32(), Hits=r.ReadInt32() }; }
+            var look=new Look { PlanetColor=ReadColor(r), TailColor=ReadColor(r), SpriteKey=r.ReadString(), IsHighlighted=r.ReadBoolean(), Accent=ReadColor(r), IsDefault=r.ReadBoolean(), Variant=r.ReadByte(), Index=r.ReadByte() };
+            int n=r.ReadByte(); if(n>MaxSprites) throw new InvalidDataException(StringTable.StringAt129()); look.Sprites=new SpriteSnapshot[n];
+            for(int i=0;i<n;i++) { look.Sprites[i]=new SpriteSnapshot { ElementKey=r.ReadString(), SpriteName=r.ReadString(), TextureName=r.ReadString(), TextureRect=new Rect(r.ReadSingle(),r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Pivot=new Vector2(r.ReadSingle(),r.ReadSingle()), MaterialName=r.ReadString(), Tint=ReadColor(r), Position=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Rotation=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Color=ReadColor(r), FlipX=r.ReadBoolean(), FlipY=r.ReadBoolean(), SortingLayerId=r.ReadInt32(), SortingOrder=r.ReadInt32() }; }
+            int m=r.ReadByte(); if(m>MaxLines) throw new InvalidDataException(StringTable.StringAt130()); look.Lines=new Item[m];
+            for(int i=0;i<m;i++) { look.Lines[i]=new Item { Name=r.ReadString(), Offset=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Rotation=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), StartColor=ReadColor(r), EndColor=ReadColor(r), StartWidth=r.ReadSingle(), EndWidth=r.ReadSingle(), SortingLayerId=r.ReadInt32(), SortingOrder=r.ReadInt32() }; }
+            int q=r.ReadByte(); if(q>MaxAbilities) throw new InvalidDataException(StringTable.StringAt131()); look.Particles=new Profile[q];
+            for(int i=0;i<q;i++) { look.Particles[i]=new Profile { Name=r.ReadString(), ObjectName=r.ReadString(), MaterialName=r.ReadString(), Origin=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), Angle=r.ReadSingle(), Scale=new Vector3(r.ReadSingle(),r.ReadSingle(),r.ReadSingle()), MinColor=ReadColor(r), MaxColor=ReadColor(r), Loop=r.ReadBoolean(), MaxParticles=r.ReadInt32(), SimulationSpace=r.ReadInt32(), MinLifetime=r.ReadSingle(), MaxLifetime=r.ReadSingle(), MinSpeed=r.ReadSingle(), MaxSpeed=r.ReadSingle(), MinSize=r.ReadSingle(), MaxSize=r.ReadSingle(), EmissionEnabled=r.ReadBoolean(), MinRate=r.ReadSingle(), MaxRate=r.ReadSingle(), MinDistanceRate=r.ReadSingle(), MaxDistanceRate=r.ReadSingle(), ShapeEnabled=r.ReadBoolean(), ShapeRadius=r.ReadSingle(), SortingLayerId=r.ReadInt32(), SortingOrder=r.ReadInt32() }; }
             return look;
         }
         private static void WriteColor(BinaryWriter r, Color c) { r.Write(c.r);r.Write(c.g);r.Write(c.b);r.Write(c.a); }

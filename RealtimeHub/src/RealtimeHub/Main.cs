@@ -15,7 +15,7 @@ namespace RealtimeHub
         private static MultiplayerSession session;
         private static GameObject rpcObject;
 
-        private static Facing rpcMode;
+        private static Facing launchRole;
         private static bool sessionStarted;
         private static bool isOEResultSaved = false;
         private static float oeResultArmTime = 0f;
@@ -64,14 +64,14 @@ namespace RealtimeHub
                              || Array.IndexOf(args, StringTable.StringAt9()) >= 0;
 
             if (Array.IndexOf(args, StringTable.StringAt10()) >= 0 || Array.IndexOf(args, StringTable.StringAt11()) >= 0)
-                rpcMode = Facing.Right;
+                launchRole = Facing.Right;
             else if (Array.IndexOf(args, StringTable.StringAt12()) >= 0)
-                rpcMode = Facing.Down;
+                launchRole = Facing.Down;
 
             // Facing's default value means no command-line role was given; only a non-default role
             // triggers the automatic session start in OnUpdate.
-            if (rpcMode != default(Facing))
-                modEntry.Logger.Log(string.Concat(StringTable.StringAt13(), rpcMode, StringTable.StringAt14()));
+            if (launchRole != default(Facing))
+                modEntry.Logger.Log(string.Concat(StringTable.StringAt13(), launchRole, StringTable.StringAt14()));
 
             // The delegates are also kept in static fields, so the same instances stay referenced
             // for the life of the mod.
@@ -127,18 +127,18 @@ namespace RealtimeHub
             // Runs once: sessionStarted stays true afterwards, and the wait lasts until the named
             // scene is active and both planets exist, so StartSession is never called before the
             // controller is ready.
-            if (rpcMode != default(Facing) && !sessionStarted)
+            if (launchRole != default(Facing) && !sessionStarted)
             {
                 if (SceneManager.GetActiveScene().name == StringTable.StringAt16() && scrController.instance != null && scrController.instance.planetRed != null && scrController.instance.planetBlue != null)
                 {
-                    rpcManager.StartSession(rpcMode);
+                    rpcManager.StartSession(launchRole);
                     sessionStarted = true;
                     // Both timers count from the moment the session starts, in unscaled time so
                     // pausing or time scaling does not stretch them: the level is entered about 4
                     // seconds later and the result screenshot is taken about 8 seconds later.
                     oeResultArmTime = Time.unscaledTime + 8f;
                     oeEnterLevelTime = Time.unscaledTime + 4f;
-                    modEntry.Logger.Log(string.Concat(StringTable.StringAt13(), rpcMode, StringTable.StringAt17()));
+                    modEntry.Logger.Log(string.Concat(StringTable.StringAt13(), launchRole, StringTable.StringAt17()));
                 }
             }
 
@@ -234,10 +234,10 @@ namespace RealtimeHub
                 // The file name depends only on the role: Facing.Right gets one name, any other
                 // role the other, so host and client runs in the same temp folder write different
                 // files.
-                string name = rpcMode != Facing.Right ? StringTable.StringAt25() : StringTable.StringAt24();
+                string name = launchRole != Facing.Right ? StringTable.StringAt25() : StringTable.StringAt24();
                 // Numbered from 1, so the files are distinct per shot; an earlier run with the
                 // same role overwrites them.
-                string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), StringTable.StringAt26() + name + StringTable.StringAt27() + (oeScreenshotCount + 1) + StringTable.StringAt28());
+                string path = Path.Combine(Path.GetTempPath(), StringTable.StringAt26() + name + StringTable.StringAt27() + (oeScreenshotCount + 1) + StringTable.StringAt28());
                 ScreenCapture.CaptureScreenshot(path);
                 oeScreenshotCount++;
                 oeScreenshotTime = Time.unscaledTime + 5f;
@@ -248,8 +248,8 @@ namespace RealtimeHub
             // numeric suffix it reuses the same name each run.
             if (sessionStarted && !isOEResultSaved && Time.unscaledTime >= oeResultArmTime)
             {
-                string name = rpcMode != Facing.Right ? StringTable.StringAt25() : StringTable.StringAt24();
-                string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), StringTable.StringAt26() + name + StringTable.StringAt28());
+                string name = launchRole != Facing.Right ? StringTable.StringAt25() : StringTable.StringAt24();
+                string path = Path.Combine(Path.GetTempPath(), StringTable.StringAt26() + name + StringTable.StringAt28());
                 ScreenCapture.CaptureScreenshot(path);
                 isOEResultSaved = true;
                 modEntry.Logger.Log(StringTable.StringAt30() + path);

@@ -10,20 +10,10 @@ namespace App.Lobby
     {
         private LineRendererClone(LineRenderer line)
         {
-            this.SetLine(line);
+            this.Line = line;
         }
 
-        private LineRenderer line;
-
-        public LineRenderer GetLine()
-        {
-            return this.line;
-        }
-
-        private void SetLine(LineRenderer value)
-        {
-            this.line = value;
-        }
+        public LineRenderer Line { get; private set; }
 
         /// <summary>
         /// Returns null if any argument is null. The clone starts disabled and appears only once
@@ -77,7 +67,7 @@ namespace App.Lobby
 
         public void Apply(Item item, int sortingOffset, float alpha)
         {
-            Transform transform = this.GetLine().transform;
+            Transform transform = this.Line.transform;
             transform.localPosition = item.Offset;
             // Item.Rotation is the z rotation in degrees.
             transform.localRotation = Quaternion.Euler(0f, 0f, item.Rotation);
@@ -86,14 +76,14 @@ namespace App.Lobby
             Color endColor = item.EndColor;
             startColor.a *= alpha;
             endColor.a *= alpha;
-            this.GetLine().startColor = startColor;
-            this.GetLine().endColor = endColor;
-            this.GetLine().startWidth = item.StartWidth;
-            this.GetLine().endWidth = item.EndWidth;
+            this.Line.startColor = startColor;
+            this.Line.endColor = endColor;
+            this.Line.startWidth = item.StartWidth;
+            this.Line.endWidth = item.EndWidth;
             // Item.SortingLayerId is used directly, so it has to hold a valid layer ID.
-            this.GetLine().sortingLayerID = item.SortingLayerId;
-            this.GetLine().sortingOrder = item.SortingOrder + sortingOffset;
-            this.GetLine().enabled = true;
+            this.Line.sortingLayerID = item.SortingLayerId;
+            this.Line.sortingOrder = item.SortingOrder + sortingOffset;
+            this.Line.enabled = true;
         }
 
         private static void CopyRelativeTransform(Transform reference, Transform source, Transform target)

@@ -680,7 +680,7 @@ namespace App.Lobby
             for (int index = 0; index < this.lineList.Count; index++)
             {
                 // Hides all lines first. Lines the state does not name stay hidden.
-                this.lineList[index].GetLine().enabled = false;
+                this.lineList[index].Line.enabled = false;
             }
 
             int count = lines == null ? 0 : lines.Length;

@@ -2,9 +2,6 @@ namespace App.Lobby
 {
     internal sealed class MatchState
     {
-        public MatchState ()
-        {
-        }
         public void Tick ()
         {
             Simulation.Hide();

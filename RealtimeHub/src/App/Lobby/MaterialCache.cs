@@ -10,9 +10,9 @@ namespace App.Lobby
     /// </summary>
     internal static class MaterialCache
     {
-        private static readonly Dictionary<string, Material> materials;
+        private static readonly Dictionary<string, Material> materials = new Dictionary<string, Material>();
 
-        private static float lastRefresh;
+        private static float lastRefresh = -100f;
 
         public static Material GetMaterial(string name)
         {
@@ -68,12 +68,6 @@ namespace App.Lobby
                 result = result.Substring(0, result.Length - Localization.StringTable.StringAt143().Length);
             }
             return result;
-        }
-
-        static MaterialCache()
-        {
-            materials = new Dictionary<string, Material>();
-            lastRefresh = -100f;
         }
     }
 }

@@ -17,9 +17,6 @@ namespace App.Lobby
         public int MinLevel = 3;
         public int TeamSize = 1;
         public string Tags = Localization.StringTable.StringAt1();
-        public LobbyOptions ()
-        {
-        }
         /// <summary>
         /// Shallow copy. Every field is a value type or an immutable string, so the copy shares no
         /// mutable state with this one.
@@ -122,8 +119,5 @@ namespace App.Lobby
         public int Revision;
         public bool IsDirty;
         public string Note = Localization.StringTable.StringAt1();
-        public LobbyHandle ()
-        {
-        }
     }
 }

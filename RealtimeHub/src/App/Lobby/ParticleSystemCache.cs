@@ -10,9 +10,9 @@ namespace App.Lobby
     /// </summary>
     internal static class ParticleSystemCache
     {
-        private static readonly Dictionary<string, ParticleSystem> systems;
+        private static readonly Dictionary<string, ParticleSystem> systems = new Dictionary<string, ParticleSystem>();
 
-        private static float lastRefresh;
+        private static float lastRefresh = -100f;
 
         public static ParticleSystem GetParticleSystem(string name, string materialName)
         {
@@ -66,12 +66,6 @@ namespace App.Lobby
         private static string BuildKey(string name, string materialName)
         {
             return (name ?? Localization.StringTable.StringAt1()) + Localization.StringTable.StringAt158() + (materialName ?? Localization.StringTable.StringAt1());
-        }
-
-        static ParticleSystemCache()
-        {
-            systems = new Dictionary<string, ParticleSystem>();
-            lastRefresh = -100f;
         }
     }
 }

@@ -9,9 +9,10 @@ namespace App.Lobby
     /// </summary>
     internal static class SpriteCache
     {
-        private static readonly Dictionary<string, Sprite> sprites;
+        private static readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
 
-        private static float lastRefresh;
+        // -100 makes the first miss scan right away.
+        private static float lastRefresh = -100f;
 
         public static Sprite GetSprite(string name, string textureName, Rect rect, Vector2 pivot)
         {
@@ -59,13 +60,6 @@ namespace App.Lobby
                     sprites[key] = sprite;
                 }
             }
-        }
-
-        static SpriteCache()
-        {
-            sprites = new Dictionary<string, Sprite>();
-            // -100 makes the first miss scan right away.
-            lastRefresh = -100f;
         }
 
         private static string BuildKey(string name, string textureName, Rect rect, Vector2 pivot)

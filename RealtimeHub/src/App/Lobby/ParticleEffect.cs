@@ -69,8 +69,7 @@ namespace App.Lobby
             // Scripts copied along with the clone would keep running the game's own logic, so all
             // of them are turned off and destroyed.
             MonoBehaviour[] behaviours = clone.GetComponentsInChildren<MonoBehaviour>(true);
-            int index;
-            for (index = 0; index < behaviours.Length; index++)
+            for (int index = 0; index < behaviours.Length; index++)
             {
                 behaviours[index].enabled = false;
                 UnityEngine.Object.Destroy(behaviours[index]);

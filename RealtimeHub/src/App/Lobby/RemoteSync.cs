@@ -700,11 +700,11 @@ namespace App.Lobby {
                 var e=all[i];
                 var r=e!=null?e.GetComponent<ParticleSystemRenderer>():null;
                 var path=e!=null?TransformPaths.GetComponentPath(root,e):StringTable.StringAt1();
-                bool stoppedThread=IsRetainedEffect(path,primary);
+                bool retained=IsRetainedEffect(path,primary);
                 // Hidden or stopped effects are normally skipped. Ones kept by IsRetainedEffect
                 // are captured while their object is active itself, even if a parent hides them or
                 // they are not playing.
-                if (e==null || r==null || !r.enabled || !e.gameObject.activeSelf || (!e.gameObject.activeInHierarchy && !stoppedThread) || (!e.isPlaying && !e.isEmitting && !stoppedThread)) continue;
+                if (e==null || r==null || !r.enabled || !e.gameObject.activeSelf || (!e.gameObject.activeInHierarchy && !retained) || (!e.isPlaying && !e.isEmitting && !retained)) continue;
                 var item=CaptureAbility(pivot,ps,e.transform);
                 // The Id is the FNV-1a hash of the effect's path, used to pair entries across
                 // frames.
@@ -812,8 +812,8 @@ namespace App.Lobby {
             var ps=root.lossyScale;
             for(int i=0;i<all.Length && list.Count<MaxAbilities;i++){
                 var p=all[i]; var r=p!=null?p.GetComponent<ParticleSystemRenderer>():null; string path=p!=null?TransformPaths.GetComponentPath(root,p):StringTable.StringAt1();
-                bool stoppedThread=IsRetainedEffect(path,primary);
-                if (p==null || r==null || !r.enabled || !p.gameObject.activeSelf || (!p.gameObject.activeInHierarchy && !stoppedThread) || (!p.isPlaying && !p.isEmitting && !stoppedThread)) continue;
+                bool retained=IsRetainedEffect(path,primary);
+                if (p==null || r==null || !r.enabled || !p.gameObject.activeSelf || (!p.gameObject.activeInHierarchy && !retained) || (!p.isPlaying && !p.isEmitting && !retained)) continue;
                 var m=p.main; var sc=m.startColor; var em=p.emission; var sh=p.shape;
                 var life=m.startLifetime; var speed=m.startSpeed; var size=m.startSize;
                 var rate=em.rateOverTime; var dist=em.rateOverDistance;
@@ -915,24 +915,22 @@ namespace App.Lobby {
             WriteColor(r,look.PlanetColor); WriteColor(r,look.TailColor); r.Write(look.SpriteKey??StringTable.StringAt1()); r.Write(look.IsHighlighted); WriteColor(r,look.Accent); r.Write(look.IsDefault); r.Write((byte)Mathf.Clamp(look.Variant,0,3)); r.Write((byte)Mathf.Clamp(look.Index,0,2));
             // These caps are the ones that ReadVisual checks and the capture limits.
             var n=look.Sprites??new SpriteSnapshot[0]; var count=Mathf.Min(n.Length,MaxSprites); r.Write((byte)count);
-            int i;
-            for(i=0;i<count;i++){
+            for(int i=0;i<count;i++){
                 var s=n[i]; r.Write(s.ElementKey??StringTable.StringAt1()); r.Write(s.SpriteName??StringTable.StringAt1()); r.Write(s.TextureName??StringTable.StringAt1());
                 r.Write(s.TextureRect.x);r.Write(s.TextureRect.y);r.Write(s.TextureRect.width);r.Write(s.TextureRect.height);r.Write(s.Pivot.x);r.Write(s.Pivot.y);
                 r.Write(s.MaterialName??StringTable.StringAt1()); WriteColor(r,s.Tint); r.Write(s.Position.x);r.Write(s.Position.y);r.Write(s.Position.z);r.Write(s.Rotation);
                 r.Write(s.Scale.x);r.Write(s.Scale.y);r.Write(s.Scale.z); WriteColor(r,s.Color);r.Write(s.FlipX);r.Write(s.FlipY);r.Write(s.SortingLayerId);r.Write(s.SortingOrder);
             }
             var l=look.Lines??new Item[0]; var lineCount=Mathf.Min(l.Length,MaxLines); r.Write((byte)lineCount);
-            int j; Item line;
-            for(j=0;j<lineCount;j++){
-                line=l[j]; r.Write(line.Name??StringTable.StringAt1());
+            for(int j=0;j<lineCount;j++){
+                var line=l[j]; r.Write(line.Name??StringTable.StringAt1());
                 r.Write(line.Offset.x);r.Write(line.Offset.y);r.Write(line.Offset.z);r.Write(line.Rotation);
                 r.Write(line.Scale.x);r.Write(line.Scale.y);r.Write(line.Scale.z);
                 WriteColor(r,line.StartColor);WriteColor(r,line.EndColor);
                 r.Write(line.StartWidth);r.Write(line.EndWidth);r.Write(line.SortingLayerId);r.Write(line.SortingOrder);
             }
             var e=look.Particles??new Profile[0]; var ec=Mathf.Min(e.Length,MaxAbilities); r.Write((byte)ec);
-            for(i=0;i<ec;i++){
+            for(int i=0;i<ec;i++){
                 var p=e[i]; r.Write(p.Name??StringTable.StringAt1()); r.Write(p.ObjectName??StringTable.StringAt1()); r.Write(p.MaterialName??StringTable.StringAt1());
                 r.Write(p.Origin.x);r.Write(p.Origin.y);r.Write(p.Origin.z);r.Write(p.Angle);
                 r.Write(p.Scale.x);r.Write(p.Scale.y);r.Write(p.Scale.z);
